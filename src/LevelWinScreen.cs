@@ -1,0 +1,32 @@
+using I2.Loc;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class LevelWinScreen : MonoBehaviour
+{
+
+    public Text rank;
+
+    public Text score;
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    /// <summary>
+    /// Shows rank and score as plain integer text, with no localization or formatting.
+    /// </summary>
+    public void GameComplete(int pRank,int pScore)
+    {
+        rank.text = pRank.ToString();
+        score.text = pScore.ToString();
+    }
+}

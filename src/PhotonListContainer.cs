@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Keeps PhotonViews of players and NPCs so spectators can follow one by view ID.
+/// </summary>
+public class PhotonListContainer : MonoBehaviour {
+
+	public List<PhotonView> p_views;
+	public SmoothFollow2 smoothFol;
+	public Sprite marker;
+
+	void Start () {
+
+		p_views = new List<PhotonView> ();
+
+	 
+
+	}
+
+    /// <summary>
+    /// Rebuilds the list from scratch; objects tagged Player or NPC without a PhotonView add null
+    /// entries.
+    /// </summary>
+    void doRefreshing()
+    {
+        p_views.Clear();
+
+        GameObject[] views = GameObject.FindGameObjectsWithTag("Player");
+
+        foreach (GameObject obj in views) {
+
+            PhotonView pView = obj.GetComponent<PhotonView>();
+
+            p_views.Add(pView);
+        }
+
+        GameObject[] views2 = GameObject.FindGameObjectsWithTag("NPC");
+
+        foreach (GameObject obj in views2)
+        {
+
+            PhotonView pView = obj.GetComponent<PhotonView>();
+
+            p_views.Add(pView);
+
+            obj.GetComponent<bl_MiniMapItem>().SetIcon(marker);
+
+        }
+
+    }
+
+    public void refreshList(){
+
+
+        // Cancelling first collapses repeated calls into one rebuild, two seconds after the last
+        // call.
+        CancelInvoke("doRefreshing");
+
+        Invoke("doRefreshing", 2.0f);
+
+    }
+
+	/// <summary>
+	/// Follows every view whose ID matches; returns "Null" when no match has a PlayerController.
+	/// </summary>
+	public string startSpectating(string p_viewId){
+
+		string playerName = "Null";
+
+		for (int i = 0; i < p_views.Count; i++) {
+
+			if (p_views [i].viewID.ToString () == p_viewId) {
+
+				smoothFol.target = p_views [i].gameObject.transform;
+
+				PlayerController pController = p_views [i].gameObject.GetComponent<PlayerController> ();
+
+				if (pController) {
+
+					playerName = pController.playerData.playerName;
+
+				}
+
+		
+			}
+		}
+
+		return playerName;
+
+	}
+
+}
