@@ -30,6 +30,7 @@ public class AreaChange : MonoBehaviour
 
     void Start()
     {
+        StartCoroutine(StormEye());
     }
 
 	/// <summary>

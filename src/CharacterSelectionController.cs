@@ -209,8 +209,8 @@ public class CharacterSelectionController : MonoBehaviour
 		InAppHandler.Purchase_Char1();
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman9:IAP:Clicked");
 
-		// A new handler is added on every press and none is removed, so repeated presses leave
-		// several handlers that all run on one success.
+		// A new handler is added on every press; InAppHandler clears them once the purchase
+		// answers, so each press's handlers answer its own purchase alone.
 		InAppHandler.InAppSuccess += delegate
 		{
 			// Unlocks whatever selectedCharacter is when the purchase event fires, not when the

@@ -381,6 +381,9 @@ public class LevelController : MonoBehaviour {
 			childObj.GetComponent<MLSpace.Stats> ().damage = childObj.GetComponent<MLSpace.Stats> ().damage + levelincress/10;
 
 		}
+
+		// Both waves are counted, so the level completes only when every spawned enemy is dead.
+		GameConstants.aliveCount = levelDiff * 2;
 	
 	}
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using Photon;
 using UnityStandardAssets.Utility;
 using UnityEngine.SceneManagement;
 using UnityEngine.Advertisements;
@@ -216,8 +215,8 @@ public class MultiplayerUIController : MonoBehaviour {
     {
         CentralVariables.GAME_TYPE = CentralVariables.gType.multi;
         CentralVariables.MULTIPLAYER_TYPE = CentralVariables.MP_TYPE.QuickMatch;
-        // Adds a subscription on every call, so repeated connects can run MatchMakingCallbacks
-        // more than once per event.
+        // Removed first, so repeated connects keep one subscription and each event runs once.
+        PhotonEventHandler.myCallback -= MatchMakingCallbacks;
         PhotonEventHandler.myCallback += MatchMakingCallbacks;
         PhotonConnectionManager.instance.Connect();
         DisconnectButton.SetActive(true);
@@ -306,9 +305,7 @@ public class MultiplayerUIController : MonoBehaviour {
 		
 		connectedCount.text = PhotonNetwork.room.PlayerCount.ToString ();
 		if (p_points.points.Length > 0) {
-			// Random.Range with ints excludes its max, so the last spawn point is never chosen.
-			// With 5 points, only indexes 0 to 4 exclusive, that is 0 to 3, are used.
-			int rand = Random.Range (0, (p_points.points.Length - 1));
+			int rand = Random.Range (0, p_points.points.Length);
             string playerName = string.Empty;
             playerName = LeaderBoardManager.Instance.getUserName();
             if (playerName == string.Empty)
@@ -357,7 +354,7 @@ public class MultiplayerUIController : MonoBehaviour {
 		
 		connectedCount.text = PhotonNetwork.room.PlayerCount.ToString ();
 		if (p_pointsGamePlay.points.Length > 0) {
-			int rand = Random.Range (0, (p_pointsGamePlay.points.Length - 1));
+			int rand = Random.Range (0, p_pointsGamePlay.points.Length);
             string playerName = string.Empty;
             playerName = LeaderBoardManager.Instance.getUserName();
             if (playerName == string.Empty)

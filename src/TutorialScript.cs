@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using Newtonsoft.Json.Schema;
 using UnityEngine.UI;
-using Photon;
 using CnControls;
 public class TutorialScript : MonoBehaviour
 {

@@ -1,0 +1,15 @@
+/// <summary>
+/// The achievements the game counts.
+/// </summary>
+public class AchievementInfo
+{
+	public enum AchievementType
+	{
+		LEVELS,
+		PICKUPS,
+		CHARACTERUNLOCK,
+		OFFLINEKILLS,
+		ONLINEBATTLESTART,
+		ONLINEBATTLEWON
+	}
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// A gun: shows its firing effect and shoots the first thing in front of it within range, past
+/// the shooter's own colliders; an NPC hit is told who shot it.
+/// </summary>
+public class FireController : MonoBehaviour
+{
+	public GameObject player;
+	public AudioSource firingSound;
+	public GameObject cylinder;
+	public float range = 50f;
+
+	public void setCylinder(bool on)
+	{
+		if (cylinder != null)
+		{
+			cylinder.SetActive(on);
+		}
+	}
+
+	public void fireBullets()
+	{
+		if (firingSound != null)
+		{
+			firingSound.Play();
+		}
+		Vector3 origin = transform.position;
+		float left = range;
+		RaycastHit hit;
+		while (Physics.Raycast(origin, transform.forward, out hit, left))
+		{
+			if (player == null || hit.collider.transform.IsChildOf(player.transform) == false)
+			{
+				if (hit.collider.CompareTag("NPC"))
+				{
+					hit.collider.GetComponent<MLSpace.NPCScript>().EnemyHitWithBullet(player);
+				}
+				return;
+			}
+			// The shooter's own collider: go on from just past it.
+			left -= hit.distance + 0.01f;
+			origin = hit.point + transform.forward * 0.01f;
+		}
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for Unity's engine: Resources.Load returns what the host registered under the path.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+
+		public static Object Load(string path) { return assets.TryGetValue(path, out Object asset) ? asset : null; }
+		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+	}
+}
