@@ -17,22 +17,22 @@ public static class InAppHandler
 
 	public static void Purchase_Char()
 	{
-		Purchase("stickman.char");
+		Purchase("character");
 	}
 
 	public static void Purchase_Char1()
 	{
-		Purchase("stickman.char1");
+		Purchase("character1");
 	}
 
 	public static void Purchase_Char2()
 	{
-		Purchase("stickman.char2");
+		Purchase("character2");
 	}
 
 	public static void Purchase_Char3()
 	{
-		Purchase("stickman.char3");
+		Purchase("character3");
 	}
 
 	private static void Purchase(string productId)
