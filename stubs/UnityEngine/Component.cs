@@ -63,9 +63,6 @@ namespace UnityEngine
 			return Coroutine.Start(this, routine);
 		}
 
-		public void StopCoroutine(IEnumerator routine) { Coroutine.Stop(c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Coroutine.Stop(c => c == routine); }
-		public void StopAllCoroutines() { Coroutine.Stop(c => ReferenceEquals(c.owner, this)); }
 
 		public void Invoke(string methodName, float time)
 		{
@@ -74,6 +71,5 @@ namespace UnityEngine
 
 		public void CancelInvoke() { EngineHost.invokes.RemoveAll(i => ReferenceEquals(i.owner, this)); }
 		public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
-		public bool IsInvoking(string methodName) { return EngineHost.invokes.Exists(i => ReferenceEquals(i.owner, this) && i.method == methodName); }
 	}
 }

@@ -8,6 +8,5 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
 		public static Object Load(string path) { return assets.TryGetValue(path, out Object asset) ? asset : null; }
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 	}
 }
