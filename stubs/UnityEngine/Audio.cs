@@ -13,27 +13,17 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool mute;
-		public float volume = 1f;
 		// Every clip played, by Play (its clip) or PlayOneShot.
 		public List<AudioClip> played { get; } = new List<AudioClip>();
-		float endTime = float.MinValue;
-
-		public bool isPlaying { get { return Time.time < endTime; } }
 
 		public void Play()
 		{
 			played.Add(clip);
-			endTime = clip != null ? Time.time + clip.length : float.MinValue;
 		}
 
 		public void PlayOneShot(AudioClip oneShot)
 		{
 			played.Add(oneShot);
-		}
-
-		public void Stop()
-		{
-			endTime = float.MinValue;
 		}
 	}
 }

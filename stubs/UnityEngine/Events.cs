@@ -1,24 +1,10 @@
 // Stand-in for Unity's engine: UnityEvent and the pointer event interfaces.
-using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
-
+	// The scene wires a swipe's handlers; nothing in the scripts raises them.
 	public class UnityEvent
 	{
-		readonly List<UnityAction> listeners = new List<UnityAction>();
-
-		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-
-		public void Invoke()
-		{
-			foreach (UnityAction call in listeners.ToArray())
-			{
-				call();
-			}
-		}
 	}
 }
 
@@ -36,6 +22,6 @@ namespace UnityEngine.EventSystems
 
 	public class PointerEventData
 	{
-		public Vector2 position, delta;
+		public Vector2 position;
 	}
 }
