@@ -13,18 +13,12 @@ public class FireController : MonoBehaviour
 
 	public void setCylinder(bool on)
 	{
-		if (cylinder != null)
-		{
-			cylinder.SetActive(on);
-		}
+		cylinder.SetActive(on);
 	}
 
 	public void fireBullets()
 	{
-		if (firingSound != null)
-		{
-			firingSound.Play();
-		}
+		firingSound.Play();
 		Vector3 origin = transform.position;
 		float left = range;
 		RaycastHit hit;

@@ -8,7 +8,6 @@ namespace Tapdaq
 	public class TDVideoReward
 	{
 		public int RewardAmount;
-		public string RewardName;
 	}
 
 	public class TDCreative
@@ -52,7 +51,7 @@ namespace Tapdaq
 		{
 			if (Show("Rewarded"))
 			{
-				onReward(new TDVideoReward { RewardAmount = 1, RewardName = "Reward" });
+				onReward(new TDVideoReward { RewardAmount = 1 });
 			}
 		}
 

@@ -5,11 +5,7 @@ namespace UnityEngine
 {
 	public enum HumanBodyBones
 	{
-		Hips,
-		Spine,
-		Chest,
-		Neck,
-		Head
+		Chest
 	}
 
 	public class RuntimeAnimatorController : Object

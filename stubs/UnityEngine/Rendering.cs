@@ -32,7 +32,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
 	}
 
 	public class Light : Behaviour
@@ -46,18 +45,7 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public Material[] materials = new Material[1];
-
-		public Material material
-		{
-			get { return materials.Length > 0 ? materials[0] : null; }
-			set
-			{
-				Material[] m = materials.Length > 0 ? (Material[])materials.Clone() : new Material[1];
-				m[0] = value;
-				materials = m;
-			}
-		}
+		public Material material;
 	}
 
 	public class SkinnedMeshRenderer : Renderer
