@@ -19,15 +19,6 @@ public static class CentralVariables
 	public static gType GAME_TYPE;
 	public static MP_TYPE MULTIPLAYER_TYPE;
 
-	static CentralVariables()
-	{
-		EngineHost.AddResetHook(() =>
-		{
-			GAME_TYPE = gType.single;
-			MULTIPLAYER_TYPE = MP_TYPE.QuickMatch;
-		});
-	}
-
 	public static class CallBacks
 	{
 		public const string Connecting = "Connecting";
@@ -40,10 +31,5 @@ public static class CentralVariables
 		public const string BotFound = "BotFound";
 
 		public static string CurrentState;
-
-		static CallBacks()
-		{
-			EngineHost.AddResetHook(() => CurrentState = null);
-		}
 	}
 }

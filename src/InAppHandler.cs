@@ -10,11 +10,6 @@ public static class InAppHandler
 	public static event Action InAppSuccess;
 	public static event Action InAppFailed;
 
-	static InAppHandler()
-	{
-		EngineHost.AddResetHook(ClearHandlers);
-	}
-
 	public static void Purchase_Char()
 	{
 		Purchase("character");

@@ -22,15 +22,6 @@ namespace UnityStandardAssets.Utility
 		public static bool IsJump { get; set; }
 		public static bool IsFiring { get; set; }
 
-		static InputManager()
-		{
-			EngineHost.AddResetHook(() =>
-			{
-				IsDive = IsPunch = IsBlock = IsJump = IsFiring = false;
-				axes.Clear();
-			});
-		}
-
 		public static void SetAxis(string name, float value)
 		{
 			Axis axis = axes.Find(a => a.name == name);

@@ -7,9 +7,4 @@ using UnityEngine;
 public static class PhotonEventHandler
 {
 	public static Action<string> myCallback;
-
-	static PhotonEventHandler()
-	{
-		EngineHost.AddResetHook(() => myCallback = null);
-	}
 }

@@ -8,11 +8,6 @@ public class SingeltonBase<T> : MonoBehaviour where T : MonoBehaviour
 {
 	private static T instance;
 
-	static SingeltonBase()
-	{
-		EngineHost.AddResetHook(() => instance = null);
-	}
-
 	public static T Instance
 	{
 		get

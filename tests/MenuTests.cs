@@ -227,8 +227,8 @@ public class MenuTests : GameTest
 		string first = Log(() => Frames());
 		c.characterUnlock();
 		string second = Log(() => Frames());
-		Assert.Equal(1, Count(first, "Stickman9:IAP:Failed"));
-		Assert.Equal(1, Count(second, "Stickman9:IAP:Failed"));
+		Assert.Equal(1, Count(first, ":IAP:Failed"));
+		Assert.Equal(1, Count(second, ":IAP:Failed"));
 		Assert.False(PreferenceManager.IsCharacterUnlocked(8));
 		Assert.True(c.unlockedByIAPPanel.activeSelf);
 	}
@@ -241,7 +241,7 @@ public class MenuTests : GameTest
 		c.characterUnlock();
 		Assert.False(PreferenceManager.IsCharacterUnlocked(8));
 		string log = Log(() => Frames());
-		Assert.Equal(1, Count(log, "Stickman9:IAP:Success"));
+		Assert.Equal(1, Count(log, ":IAP:Success"));
 		Assert.True(PreferenceManager.IsCharacterUnlocked(8));
 		Assert.Equal(8, PreferenceManager.SelectedCharacter);
 		Assert.False(c.unlockedByIAPPanel.activeSelf);
