@@ -93,8 +93,9 @@ public static class Scenes
 	public static void Register()
 	{
 		EngineHost.RegisterScene("Splash", () => Splash());
-		EngineHost.RegisterScene("Menu", () => Menu(MenuManager.MenuStates.MAINMENU));
+		EngineHost.RegisterScene("Menu", () => MenuScene(MenuManager.MenuStates.MAINMENU));
 		EngineHost.RegisterScene("TutorialMode", () => TutorialMode());
+		EngineHost.RegisterResource("pickUp", EngineHost.MakePrefab(Obj("PickUpEffect")));
 	}
 
 	public static GameState Splash()
@@ -119,8 +120,33 @@ public static class Scenes
 			}
 		}
 		menu.screens[(int)MenuManager.MenuStates.LEVELFAILED].GetComponent<LevelCompleteController>().isFailure = true;
+		foreach (MenuManager.MenuStates s in new[] { MenuManager.MenuStates.LEVELCOMPLETE, MenuManager.MenuStates.LEVELFAILED })
+		{
+			// The time bonus once the timer has run out.
+			menu.screens[(int)s].GetComponent<LevelCompleteController>().timeBonus.text = "0";
+		}
 		menu.screens[(int)MenuManager.MenuStates.MODE].GetComponent<ModeSelectionController>().scale = Obj("Scale").AddComponent<TransitionScale>();
 		return menu;
+	}
+
+	// The Menu scene: the menus and the tutorial's leaderboard, held by a TutorialScript that is
+	// off there, as no tutorial runs in the menus.
+	public static MenuManager MenuScene(MenuManager.MenuStates shown)
+	{
+		MenuManager menu = Menu(shown);
+		Make<TutorialScript>("Tutorial").enabled = false;
+		return menu;
+	}
+
+	// A weapon, inactive: held by parent, or a pick-up when there is none.
+	public static WeaponInfo Weapon(WeaponInfo.weaponName name, GameObject parent = null)
+	{
+		WeaponInfo weapon = Make<WeaponInfo>(name.ToString(), parent);
+		weapon.name = name;
+		weapon.fireController = Fill(weapon.gameObject.AddComponent<FireController>());
+		weapon.fireController.player = parent;
+		weapon.gameObject.SetActive(false);
+		return weapon;
 	}
 
 	// A player as the levels and prefabs hold it: input, health, movement, punches, a gun and the tutorial checks.
@@ -138,13 +164,8 @@ public static class Scenes
 		go.AddComponent<TriggerManagement>();
 		go.AddComponent<AmmoController>();
 		Fill(go.AddComponent<TutorialCollider>());
-		WeaponInfo gun = Make<WeaponInfo>("AK47", go);
-		gun.name = WeaponInfo.weaponName.AK47;
-		gun.fireController = Fill(gun.gameObject.AddComponent<FireController>());
-		gun.fireController.player = go;
-		gun.gameObject.SetActive(false);
 		InventoryGunController guns = Fill(go.AddComponent<InventoryGunController>());
-		guns.guns = new WeaponInfo[] { gun };
+		guns.guns = new WeaponInfo[] { Weapon(WeaponInfo.weaponName.AK47, go) };
 		PlayerController player = Fill(go.AddComponent<PlayerController>());
 		player.p_view = go.GetComponent<PhotonView>();
 		player.playerData = new PlayerInfo("P1", 0, 0, 0, 0, 0, CharacterInfo.SpecialAbility.NONE);
@@ -164,9 +185,11 @@ public static class Scenes
 		return npc;
 	}
 
-	// The match screen: HUD, inventory, pop-up, kill and spectating messages.
+	// The match screen with the menus: HUD, inventory, pop-up, kill and spectating messages, and
+	// the victory screen.
 	public static MainMenuManger MatchScreen()
 	{
+		MenuManager menu = Menu(null);
 		MainMenuManger main = Make<MainMenuManger>("MainMenuManger");
 		main.inventoryController = Make<InventoryUIController>("Inventory", main.gameObject);
 		main.inventoryController.menuManager = main;
@@ -179,7 +202,7 @@ public static class Scenes
 			buttons.Add(button);
 		}
 		main.inventoryController.inventoryButtons = buttons.ToArray();
-		main.WinScreen = Make<LevelWinScreen>("WinScreen", main.gameObject);
+		main.WinScreen = menu.screens[(int)MenuManager.MenuStates.VICTORY].GetComponent<LevelWinScreen>();
 		main.popUpScreen.AddComponent<PopUpController>();
 		return main;
 	}
@@ -188,7 +211,6 @@ public static class Scenes
 	// tutorial, the match screen and the level-complete menus.
 	public static LevelController TutorialMode()
 	{
-		Menu(null);
 		MainMenuManger main = MatchScreen();
 		LevelController level = Obj("LevelController").AddComponent<LevelController>();
 		level.hud = Obj("Hud").AddComponent<HudContol>();
@@ -227,12 +249,16 @@ public static class Scenes
 		tutorial.MainCanvas.SetActive(true);
 		tutorial.joystick = level.joystick;
 		tutorial.hud = level.hud.gameObject;
+		tutorial.Gun = Box(Weapon(WeaponInfo.weaponName.AK47).gameObject, true);
+		tutorial.Gun.transform.position = new Vector3(0, 0, 6);
 		enableColliders zones = Make<enableColliders>("Zones");
 		zones.enableLevels = new int[] { 1, GameConstants.punchTutorial, GameConstants.firingTutorial };
-		foreach (GameObject zone in new[] { zones.collider1, zones.collider2, zones.collider3 })
+		// The punch tutorial's second zone lies past the first enemy.
+		tutorial.punchCol = tutorial.punchCol1 = Obj("PunchZone2");
+		foreach (GameObject zone in new[] { zones.collider1, zones.collider2, zones.collider3, tutorial.punchCol })
 		{
 			Box(zone, true).SetActive(false);
-			zone.transform.position = new Vector3(0, 0, 4);
+			zone.transform.position = new Vector3(0, 0, zone == tutorial.punchCol ? 7 : 4);
 			zone.AddComponent<TutorialCollider>().hud = level.hud.gameObject;
 		}
 		Box(Obj("Checkpoint", null, "Checkpoint"), true).transform.position = new Vector3(0, 0, 12);

@@ -19,8 +19,8 @@ public class LevelCompleteController : MonoBehaviour
 		// Health bars are removed before the bonus numbers are read.
 		DeatroyHealthBars();
 
-		// selectedLevel is one-based, so level 1 reads levels[0].
-		helathBonus.text = FindObjectOfType<LevelController> ().levels [GameConstants.selectedLevel - 1].GetComponent<LevelsDef> ().player.GetComponent<MLSpace.Stats> ().health.ToString ();
+		// The level's player, prebuilt in a story level or spawned in an endless one.
+		helathBonus.text = FindObjectOfType<LevelController> ().playerController.GetComponent<MLSpace.Stats> ().health.ToString ();
 		killBonus.text = GameConstants.playerKillCount.ToString();
 
 		int oldScore = PlayerPrefs.GetInt ("PlayerScore", 0);

@@ -101,7 +101,7 @@ public class LevelController : MonoBehaviour {
 			if (GameConstants.aliveCount == 0 && GameConstants.selectedLevel != 1) {
 
 				miniMapObj.SetActive (false);
-				levelDef.player.GetComponent<MLSpace.HealthUI> ().enabled = false;
+				playerController.GetComponent<MLSpace.HealthUI> ().enabled = false;
 				DeatroyHealthBars ();
 
 				yield return new WaitForSeconds (3f);

@@ -122,6 +122,7 @@ public class MainMenuManger : MonoBehaviour
             {
                 Debug.Log("jalralin------------09");
                 MenuManager.Instance.LoadMenu(MenuManager.MenuStates.VICTORY);
+                WinScreen.GameComplete(player.playerData.pRank, player.playerData.pScore);
                 AchievementsManager.Instance.IncrementAchievement(AchievementInfo.AchievementType.ONLINEBATTLEWON, 1);
             }
             else

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class TutorialCollider : MonoBehaviour {
 	public GameObject hud;
+	private bool gunTutorialStarted;
 
 	// Use this for initialization
 	void Start () {
@@ -31,6 +32,12 @@ public class TutorialCollider : MonoBehaviour {
 				if (GameConstants.aliveCount == 1) {
 					FindObjectOfType<TutorialScript> ().UsePunchButton2 ();
 				}
+			}
+			// The gun tutorial starts at the first entry only.
+			if (GameConstants.selectedLevel == GameConstants.firingTutorial && !gunTutorialStarted)
+			{
+				gunTutorialStarted = true;
+				FindObjectOfType<TutorialScript> ().PickGun ();
 			}
         }
 		if (col.gameObject.tag.Equals("Checkpoint"))

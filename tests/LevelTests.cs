@@ -12,11 +12,11 @@ public class LevelTests : GameTest
 		return level.levels[GameConstants.selectedLevel - 1].GetComponent<LevelsDef>();
 	}
 
-	static void Shoot(LevelsDef def, NPCScript enemy)
+	static void Shoot(GameObject player, NPCScript enemy)
 	{
 		for (int i = 0; i < 10; i++)
 		{
-			enemy.EnemyHitWithBullet(def.player);
+			enemy.EnemyHitWithBullet(player);
 		}
 	}
 
@@ -40,8 +40,8 @@ public class LevelTests : GameTest
 		Assert.True(def.playerInputController.isLocal);
 		Assert.Equal("2", level.enemyCount.text);
 		Assert.Equal(27, level.MinTime);
-		Shoot(def, def.enemies[0]);
-		Shoot(def, def.enemies[1]);
+		Shoot(def.player, def.enemies[0]);
+		Shoot(def.player, def.enemies[1]);
 		EngineHost.Run(3.1f);
 		Assert.Equal(MenuManager.MenuStates.LEVELCOMPLETE, Shown());
 		Assert.Equal("2", level.playerKillCount.text);
@@ -49,7 +49,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void EndlessLevelSpawnsThePlayerAndTwoWavesAndCountsEveryEnemy()
+	public void EndlessLevelSpawnsThePlayerAndTwoWavesCountsEveryEnemyAndCompletesWhenAllAreShot()
 	{
 		GameConstants.selectedLevel = GameConstants.progressiveLevel;
 		Load("TutorialMode");
@@ -61,6 +61,17 @@ public class LevelTests : GameTest
 		Assert.Equal(12, GameConstants.aliveCount);
 		Assert.Equal(6, level.guardsZone.npc_list.Count);
 		Assert.True(level.playerInputController.isLocal);
+		foreach (NPCScript enemy in Object.FindObjectsOfType<NPCScript>())
+		{
+			Shoot(level.playerController.gameObject, enemy);
+		}
+		EngineHost.Run(3.1f);
+		Assert.Equal(MenuManager.MenuStates.LEVELCOMPLETE, Shown());
+		Frames();
+		LevelCompleteController complete = Complete(MenuManager.MenuStates.LEVELCOMPLETE);
+		Assert.Equal("100", complete.helathBonus.text);
+		Assert.Equal("12", complete.killBonus.text);
+		Assert.Equal("230", complete.TotalCoins.text);
 	}
 
 	[Fact]
@@ -128,7 +139,6 @@ public class LevelTests : GameTest
 		EngineHost.Run(31f);
 		Assert.Equal(0, Find<LevelController>().MinTime);
 		LevelCompleteController complete = Complete(MenuManager.MenuStates.LEVELCOMPLETE);
-		complete.timeBonus.text = "0";
 		MenuManager.Instance.LoadMenu(MenuManager.MenuStates.LEVELCOMPLETE);
 		Frames();
 		Assert.Equal("0", complete.timeBonus.text);
@@ -140,8 +150,7 @@ public class LevelTests : GameTest
 	{
 		GameConstants.selectedLevel = 5;
 		PreferenceManager.setLevelsPlayed(4);
-		Scenes.Menu(MenuManager.MenuStates.LEVELFAILED);
-		Scenes.Make<TutorialScript>("Tutorial");
+		Scenes.MenuScene(MenuManager.MenuStates.LEVELFAILED);
 		Complete(MenuManager.MenuStates.LEVELFAILED).OnNextBattle();
 		Assert.Equal(4, PreferenceManager.getLevelsPlayed());
 		Assert.Equal(5, GameConstants.selectedLevel);
@@ -182,7 +191,7 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void PunchTutorialShowsThePunchButtonAtTheZoneAndGivesTheStickBackAfterAKill()
+	public void PunchTutorialHoldsTheStickAtEachZoneUntilAKillAndIsSavedOnceBothEnemiesAreDown()
 	{
 		GameConstants.selectedLevel = GameConstants.punchTutorial;
 		Load("TutorialMode");
@@ -195,10 +204,19 @@ public class LevelTests : GameTest
 		Assert.False(tutorial.joystick.gameObject.activeSelf);
 		Assert.Equal("Tap punch button to knock down enemy", tutorial.tutorialText.text);
 		LevelsDef def = Level(Find<LevelController>());
-		Shoot(def, def.enemies[0]);
+		Shoot(def.player, def.enemies[0]);
 		Frames();
 		Assert.True(tutorial.joystick.gameObject.activeSelf);
 		Assert.False(tutorial.tutorialTextObject.activeSelf);
+		Push(tutorial.joystick);
+		EngineHost.Run(1f);
+		Assert.False(tutorial.punchCol.activeSelf);
+		Assert.False(tutorial.joystick.gameObject.activeSelf);
+		Shoot(def.player, def.enemies[1]);
+		EngineHost.Run(1.9f);
+		Assert.Equal(0, PreferenceManager.getPunchTutorial());
+		EngineHost.Run(0.2f);
+		Assert.Equal(1, PreferenceManager.getPunchTutorial());
 	}
 
 	[Fact]
@@ -211,16 +229,23 @@ public class LevelTests : GameTest
 		buttons.firingLevel = GameConstants.firingTutorial;
 		buttons.firingButton.AddComponent<Image>();
 		buttons.firingButton.AddComponent<TransitionScale>().enabled = false;
-		tutorial.PickGun();
+		EngineHost.Run(2f);
+		Assert.False(tutorial.Gun.activeSelf);
+		Push(tutorial.joystick);
+		EngineHost.Run(1f);
 		Assert.True(tutorial.Gun.activeSelf);
 		Assert.Equal("Pick up the gun", tutorial.tutorialText.text);
-		EngineHost.Run(2f);
-		GameConstants.tutorialIncremental++;
-		Frames();
+		EngineHost.Run(0.5f);
+		Assert.False(tutorial.Gun.activeSelf);
+		Assert.Equal("Tap fire to shoot", tutorial.tutorialText.text);
+		// back through the zone: the tutorial does not start again
+		GameObject.FindGameObjectWithTag("Player").transform.position = Vector3.zero;
+		EngineHost.Run(1f);
+		Assert.False(tutorial.Gun.activeSelf);
 		Assert.Equal("Tap fire to shoot", tutorial.tutorialText.text);
 		LevelsDef def = Level(Find<LevelController>());
-		Shoot(def, def.enemies[0]);
-		Shoot(def, def.enemies[1]);
+		Shoot(def.player, def.enemies[0]);
+		Shoot(def.player, def.enemies[1]);
 		EngineHost.Run(1.1f);
 		Assert.False(tutorial.MainCanvas.activeSelf);
 		Assert.Equal(1, PreferenceManager.getShootingTutorial());

@@ -7,7 +7,6 @@ public class MatchTests : GameTest
 	// The menus, the match screen with its HUD shown, and a player holding an AK47.
 	static MainMenuManger Match(out PlayerController player)
 	{
-		Scenes.Menu(null);
 		MainMenuManger main = Scenes.MatchScreen();
 		main.hud.SetActive(true);
 		player = Scenes.Player();
@@ -81,11 +80,8 @@ public class MatchTests : GameTest
 
 	static WeaponInfo Weapon(WeaponInfo.weaponName name, WeaponInfo.weaponCategory category, GameObject parent = null)
 	{
-		WeaponInfo weapon = Scenes.Make<WeaponInfo>(name.ToString(), parent);
-		weapon.name = name;
+		WeaponInfo weapon = Scenes.Weapon(name, parent);
 		weapon.category = category;
-		weapon.fireController = Scenes.Fill(weapon.gameObject.AddComponent<FireController>());
-		weapon.fireController.player = parent;
 		weapon.gameObject.SetActive(parent == null);
 		return weapon;
 	}
@@ -94,7 +90,6 @@ public class MatchTests : GameTest
 	public void PickingUpAGunFillsASlotCountsAmmoAndTheGunsSwitchAndFire()
 	{
 		MainMenuManger main = Match(out PlayerController player);
-		EngineHost.RegisterResource("pickUp", EngineHost.MakePrefab(Scenes.Obj("PickUpEffect")));
 		Scenes.Box(Weapon(WeaponInfo.weaponName.AK47, WeaponInfo.weaponCategory.Gun).gameObject, true);
 		Frames(2);
 		InventoryButtonData slot = main.inventoryController.inventoryButtons[0];
@@ -146,6 +141,7 @@ public class MatchTests : GameTest
 	{
 		MainMenuManger main = Match(out PlayerController player);
 		player.playerData.pRank = 1;
+		player.playerData.pScore = 42;
 		GameConstants.isOffLineMode = true;
 		main.popUpScreen.transform.localPosition = new Vector3(-666, 0, 0);
 		main.OnQuitOffLineMode();
@@ -156,9 +152,9 @@ public class MatchTests : GameTest
 		Assert.False(main.popUpScreen.activeSelf);
 		Assert.Equal(MenuManager.MenuStates.VICTORY, Shown());
 		Assert.Equal(1, PlayerPrefs.GetInt("Achievement_ONLINEBATTLEWON"));
-		main.WinScreen.GameComplete(1, 42);
-		Assert.Equal("1", main.WinScreen.rank.text);
-		Assert.Equal("42", main.WinScreen.score.text);
+		LevelWinScreen win = Find<MenuManager>().screens[(int)MenuManager.MenuStates.VICTORY].GetComponent<LevelWinScreen>();
+		Assert.Equal("1", win.rank.text);
+		Assert.Equal("42", win.score.text);
 	}
 
 	[Fact]

@@ -44,7 +44,7 @@ public class MenuTests : GameTest
 	static LevelSelectionController Levels(int played)
 	{
 		PreferenceManager.setLevelsPlayed(played);
-		Scenes.Menu(MODE);
+		Scenes.MenuScene(MODE);
 		Frames();
 		Find<ModeSelectionController>().OnPlayOffline();
 		LevelSelectionController levels = Find<LevelSelectionController>();
@@ -141,7 +141,7 @@ public class MenuTests : GameTest
 		LevelSelectionController levels = Levels(10);
 		Assert.False(levels.infinityLockBtn.activeSelf);
 		Assert.True(levels.InfinityTest.activeSelf);
-		TutorialScript tutorial = Scenes.Make<TutorialScript>("Tutorial");
+		TutorialScript tutorial = Find<TutorialScript>();
 		tutorial.LeaderBoard.SetActive(true);
 		levels.OnInfinite();
 		Assert.Equal(11, GameConstants.selectedLevel);

@@ -15,7 +15,6 @@ public class OnlineTests : GameTest
 	// The online "Photon" scene: the online flow with its connection, match screen, bots, weapons and spectator list.
 	MultiplayerUIController Photon()
 	{
-		Menu(null);
 		mul = Obj("MulUI").AddComponent<MultiplayerUIController>();
 		mul.gameObject.AddComponent<PhotonView>();
 		mul.connectionStatus = Obj("Status", Obj("Panel")).AddComponent<Text>();
@@ -197,11 +196,11 @@ public class OnlineTests : GameTest
 		Assert.Same(mul.defaultPlayer, mul.miniMap.m_Target);
 	}
 
-	PlayerController Rival()
+	PlayerController Rival(string name = "Rival")
 	{
 		PlayerController rival = PhotonNetwork.Instantiate("Player", Vector3.zero, Quaternion.identity, 0).GetComponent<PlayerController>();
 		PhotonHost.SetOwner(rival.p_view, PhotonHost.AddPlayer());
-		PlayerInfo info = new PlayerInfo("Rival", 0, 0, 0, 0, 0, CharacterInfo.SpecialAbility.HEALTHBONUS) { isSandBoxPl = true };
+		PlayerInfo info = new PlayerInfo(name, 0, 0, 0, 0, 0, CharacterInfo.SpecialAbility.HEALTHBONUS) { isSandBoxPl = true };
 		rival.p_view.RPC("setValues", PhotonTargets.AllBuffered, JsonController.GetJSONFromObject(info));
 		return rival;
 	}
@@ -293,10 +292,11 @@ public class OnlineTests : GameTest
 	}
 
 	[Fact]
-	public void TheListHoldsPlayersAndNpcsAndTheVictimSpectatesItsKiller()
+	public void TheListHoldsEveryPlayerAndNpcDeadOrAliveAndTheVictimSpectatesItsKiller()
 	{
 		Joined();
 		PlayerController me = Local();
+		string name = me.playerData.playerName;
 		PlayerController rival = Rival();
 		EngineHost.Run(2.1f);
 		PhotonListContainer list = Find<PhotonListContainer>();
@@ -307,6 +307,12 @@ public class OnlineTests : GameTest
 		EngineHost.Run(5.1f);
 		Assert.Equal("Spectating: Rival", Find<MainMenuManger>().spectatingMsg.text);
 		Assert.Same(rival.transform, list.smoothFol.target);
+		rival.PlayerDeath(me.gameObject);
+		EngineHost.Run(0.6f);
+		PlayerController second = Rival("Second");
+		EngineHost.Run(2.1f);
+		Assert.Equal(new[] { me.p_view, rival.p_view, second.p_view }, list.p_views);
+		Assert.Equal(new[] { name, "Rival", "Second" }, new[] { me, rival, second }.Select(p => p.playerData.playerName));
 	}
 
 	[Fact]

@@ -12,10 +12,10 @@ public class bl_MiniMapItem : MonoBehaviour
 		IsHidden = true;
 	}
 
+	// Takes the icon off the map; the item stays on its object.
 	public void DestroyItem(bool inmediate)
 	{
 		IsHidden = true;
-		Destroy(this);
 	}
 
 	public void SetIcon(Sprite ico)

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine: UnityEngine.Object (destroyed objects equal null, Destroy, Instantiate, FindObjectOfType).
+// Stand-in for Unity's engine: UnityEngine.Object (destroyed objects equal null, Destroy, Instantiate with copies of serialized values, FindObjectOfType).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -190,6 +190,16 @@ namespace UnityEngine
 				foreach (object item in list)
 				{
 					copy.Add(Remap(item, map));
+				}
+				return copy;
+			}
+			// A [Serializable] class of the game's is held by value, so each copy gets its own.
+			if (value != null && value.GetType().IsClass && value.GetType().IsDefined(typeof(SerializableAttribute), false) && value.GetType().Assembly == typeof(Object).Assembly)
+			{
+				object copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(value, null);
+				foreach (FieldInfo f in value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					f.SetValue(copy, Remap(f.GetValue(value), map));
 				}
 				return copy;
 			}
