@@ -74,6 +74,7 @@ public class OffLineModeController : MonoBehaviour
 
 			// The player's rank is shown as the number of enemies still alive.
 			playerController.playerData.pRank = GameConstants.aliveCount;
+			playerController.playerData.pScore = GameConstants.playerKillCount;
 
 			if (GameConstants.aliveCount == 0) {
 

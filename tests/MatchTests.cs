@@ -76,6 +76,9 @@ public class MatchTests : GameTest
 		Assert.Equal("2", offline.killCount.text);
 		Assert.Equal(MenuManager.MenuStates.VICTORY, Shown());
 		Assert.False(main.hud.activeSelf);
+		LevelWinScreen win = Find<MenuManager>().screens[(int)MenuManager.MenuStates.VICTORY].GetComponent<LevelWinScreen>();
+		Assert.Equal("1", win.rank.text);
+		Assert.Equal("2", win.score.text);
 	}
 
 	static WeaponInfo Weapon(WeaponInfo.weaponName name, WeaponInfo.weaponCategory category, GameObject parent = null)
