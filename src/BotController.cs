@@ -76,7 +76,7 @@ public class BotController : MonoBehaviour
         for(int i = 0; i < botIDTargetPair.Count; i++)
         {
             Vector3 pos;
-            if (botIDTargetPair[i] == null || botIDTargetPair[i].transform == null)
+            if (botIDTargetPair[i] == null)
             {
                 getSpawnPosition();
                 pos = spawnPoint.position;
@@ -155,12 +155,11 @@ public class BotController : MonoBehaviour
 
         if (targetIsBothBotAndRealPlayers)
         {
-            // A coin flip chooses between another bot and a real player.
-            if (Random.Range(0, 2) == 1)
+            // A coin flip chooses between another bot and a real player; a lone bot takes a player.
+            if (Random.Range(0, 2) == 1 && bots.Count > 1)
             {
                 targetId = Random.Range(0, bots.Count);
-                // Rerolls until the pick is not currentBot, so bots needs at least two entries for
-                // this to end.
+                // Rerolls until the pick is not currentBot.
                 while (currentBot == targetId)
                 {
                     targetId = Random.Range(0, bots.Count);
@@ -249,7 +248,7 @@ public class BotController : MonoBehaviour
 /// <summary>
 /// Holds one bot's target view ID and position for a rebuild.
 /// </summary>
-public class BotIDtargetIDPair : MonoBehaviour
+public class BotIDtargetIDPair
 {
     public int targetPhotonId;
     public Vector3 botTrans;

@@ -19,8 +19,8 @@ public class PhotonListContainer : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Rebuilds the list from scratch; objects tagged Player or NPC without a PhotonView add null
-    /// entries.
+    /// Rebuilds the list from scratch; objects tagged Player or NPC without a PhotonView are left
+    /// out.
     /// </summary>
     void doRefreshing()
     {
@@ -32,7 +32,8 @@ public class PhotonListContainer : MonoBehaviour {
 
             PhotonView pView = obj.GetComponent<PhotonView>();
 
-            p_views.Add(pView);
+            if (pView)
+                p_views.Add(pView);
         }
 
         GameObject[] views2 = GameObject.FindGameObjectsWithTag("NPC");
@@ -42,7 +43,8 @@ public class PhotonListContainer : MonoBehaviour {
 
             PhotonView pView = obj.GetComponent<PhotonView>();
 
-            p_views.Add(pView);
+            if (pView)
+                p_views.Add(pView);
 
             obj.GetComponent<bl_MiniMapItem>().SetIcon(marker);
 

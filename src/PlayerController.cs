@@ -71,7 +71,9 @@ public class PlayerController : MonoBehaviour
         if (GameConstants.weaponSpawned && !isObserverStarted)
         {
 
-            if(PhotonNetwork.isMasterClient)
+            // Only the master's own player starts them, so they run once however many players are
+            // in the room.
+            if(PhotonNetwork.isMasterClient && p_view.isMine)
             {
                 isObserverStarted = true;
                 MultiplayerUIController botMaster = FindObjectOfType<MultiplayerUIController>();

@@ -175,7 +175,7 @@ public class SmoothFollow2 : MLSpace.BaseCamera
 
             currentRotationAngle2 = Mathf.LerpAngle(currentRotationAngle2, wantedRotationAngle2 + RotationY, 2.0f * Time.deltaTime);
 
-            currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle + RotationX, 5.0f * Time.fixedDeltaTime);
+            currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle + RotationX, 5.0f * Time.deltaTime);
         }
 
         if (!Free)

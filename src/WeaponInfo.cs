@@ -69,6 +69,9 @@ public class WeaponInfo : MonoBehaviour {
 				if(name == weaponName.CrossBow){
 					col.GetComponent<AmmoController> ().CrossBowAmmo = col.GetComponent<AmmoController> ().CrossBowAmmo + col.GetComponent<AmmoController> ().CrossBowAmmoIncrement;
 				}
+				if (name == weaponName.FireExtinguisher) {
+					col.GetComponent<AmmoController> ().flameThrowerAmmoCount = col.GetComponent<AmmoController> ().flameThrowerAmmoCount + col.GetComponent<AmmoController> ().flameThrowerAmmoIncrement;
+				}
 				if (name == weaponName.HealthKit || name ==  weaponName.FireExtinguisher) {
 					col.gameObject.GetComponent<PlayerController> ().healthAndFireExtinguisherPickUp.Play ();
 				}else{

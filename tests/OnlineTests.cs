@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using MLSpace;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -147,6 +148,7 @@ public class OnlineTests : GameTest
 	{
 		Joined();
 		PlayerController me = Local();
+		Rival();
 		GameConstants.weaponSpawned = true;
 		GameConstants.aliveCount = 2;
 		Frames(2);
@@ -155,6 +157,7 @@ public class OnlineTests : GameTest
 		EngineHost.Run(1f);
 		Assert.Equal(1, me.playerData.pRank);
 		Assert.Equal(MenuManager.MenuStates.VICTORY, Shown());
+		Assert.Equal(1, PlayerPrefs.GetInt("Achievement_ONLINEBATTLEWON"));
 	}
 
 	[Fact]
@@ -285,10 +288,15 @@ public class OnlineTests : GameTest
 		Object.Destroy(a.gameObject);
 		EngineHost.Run(1.1f);
 		Assert.All(bots.bots, x => Assert.Same(b.gameObject, x.getTarget()));
-		bots.addBotInfo(b.p_view.viewID, Vector3.zero);
+		bots.addBotInfo(b.p_view.viewID, new Vector3(3, 0, 7));
 		bots.StartCoroutine(bots.masterChangeSpawnBots());
 		EngineHost.Run(2.1f);
 		Assert.Same(b.gameObject, Assert.Single(bots.bots).getTarget());
+		Assert.Equal(new Vector3(3, 0, 7), bots.bots[0].transform.position);
+		// a lone bot retargeting among bots and players does not pick itself forever
+		bots.targetIsBothBotAndRealPlayers = true;
+		Object.Destroy(b.gameObject);
+		Assert.True(Task.Run(() => EngineHost.Run(1.1f)).Wait(5000));
 	}
 
 	[Fact]
@@ -298,6 +306,7 @@ public class OnlineTests : GameTest
 		PlayerController me = Local();
 		string name = me.playerData.playerName;
 		PlayerController rival = Rival();
+		Obj("Prop", null, "Player");
 		EngineHost.Run(2.1f);
 		PhotonListContainer list = Find<PhotonListContainer>();
 		Assert.Equal(new[] { me.p_view, rival.p_view }, list.p_views);

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine: UnityEngine.Object (destroyed objects equal null, Destroy, Instantiate with copies of serialized values, FindObjectOfType).
+// Stand-in for Unity's engine: UnityEngine.Object (destroyed objects and components made with new equal null, Destroy, Instantiate with copies of serialized values, FindObjectOfType).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,7 +13,8 @@ namespace UnityEngine
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
-		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
+		// A component made with new, outside AddComponent, has no game object and equals null.
+		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed && !(o is Component c && c.go == null); }
 		public static bool operator ==(Object a, Object b) { return !a || !b ? !a && !b : ReferenceEquals(a, b); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Object other ? this == other : o == null && !this; }
