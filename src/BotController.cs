@@ -49,7 +49,7 @@ public class BotController : MonoBehaviour
             getSpawnPosition();
             // PhotonNetwork.Instantiate finds the prefab by name, so botPrefab has to be loadable
             // under that name. Group 0 is used.
-            GameObject spawnedBot = (GameObject)PhotonNetwork.Instantiate(botPrefab.name, spawnPoint.transform.position, Quaternion.identity, 0);
+            GameObject spawnedBot = PhotonNetwork.Instantiate(botPrefab.name, spawnPoint.position, Quaternion.identity, 0);
             bots.Add(spawnedBot.GetComponent<BotBehaviorController>());
             // findTarget and botsObserver read aliveCount, so every spawned bot is counted here.
             GameConstants.aliveCount += 1;
@@ -86,7 +86,7 @@ public class BotController : MonoBehaviour
             }
 
 
-            GameObject spawnedBot = (GameObject)PhotonNetwork.Instantiate(botPrefab.name, pos, Quaternion.identity, 0);
+            GameObject spawnedBot = PhotonNetwork.Instantiate(botPrefab.name, pos, Quaternion.identity, 0);
             GameConstants.aliveCount += 1;
             bots.Add(spawnedBot.GetComponent<BotBehaviorController>());
             // bots was cleared above, so bots[i] is the bot just made for entry i.
@@ -106,9 +106,7 @@ public class BotController : MonoBehaviour
     /// </summary>
     GameObject getGOForTarget(int photonId,int botId)
     {
-        bool isFound = false;
-
-        for(int i = 0; i < realPlayers.p_views.Count && !isFound; i++)
+        for(int i = 0; i < realPlayers.p_views.Count; i++)
         {
             if(realPlayers.p_views[i].viewID == photonId)
             {
@@ -151,7 +149,6 @@ public class BotController : MonoBehaviour
     {
         GameObject selectedTarget;
         int targetId = 0;
-        bool botOrPlayer=false;
 
         if (targetIsBothBotAndRealPlayers)
         {

@@ -16,7 +16,6 @@ public class HealthDecremental : MonoBehaviour {
 		this.StartCoroutine (healthDecreaseCo ());
 	}
 	IEnumerator healthDecreaseCo(){
-		float distance = 0.0f;
 		while(true){
 			if (npcMngr.m_Player != null && GameConstants.shouldStartStormEye) {
 				if (!isInRadius) {

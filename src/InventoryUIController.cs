@@ -49,8 +49,6 @@ public class InventoryUIController : MonoBehaviour {
 			if (count == 1) {
 				buttonData.onSelect ();
 			}
-		} else {
-			return;
 		}
 	}
 	private InventoryButtonData availableButton(WeaponInfo.weaponName name){

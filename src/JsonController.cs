@@ -8,13 +8,11 @@ public class JsonController
 {
 	public static string GetJSONFromObject(object val)
 	{
-		string JsonValue = JsonConvert.SerializeObject (val);
-		return JsonValue;
+		return JsonConvert.SerializeObject (val);
 	}
 
 	public static T GetValueFromJSON<T>(string json) {
-		T obj = JsonConvert.DeserializeObject<T> (json);
-		return obj;
+		return JsonConvert.DeserializeObject<T> (json);
 	}
 		
 }

@@ -250,7 +250,7 @@ public class LevelController : MonoBehaviour {
 		// afterwards, as the Euler yaw.
 		rotQ.y = angle;
 
-		GameObject player = Instantiate (spawnPlayer, playerProgressiveLevelPos.points[randomSpawnpoint].position, Quaternion.Euler(0, rotQ.y, 0)) as GameObject;
+		GameObject player = Instantiate (spawnPlayer, playerProgressiveLevelPos.points[randomSpawnpoint].position, Quaternion.Euler(0, rotQ.y, 0));
 
 		miniMap.SetTarget (player);
 
@@ -332,13 +332,13 @@ public class LevelController : MonoBehaviour {
 			if (UnityEngine.Random.Range (0, 5) < 2) {
 
 
-				childObj = Instantiate (spawnEnemy, enemiesProgressiveLevelPos.points [randomSpawnpoint].position, Quaternion.Euler (0, rotQ.eulerAngles.y, 0)) as GameObject;
+				childObj = Instantiate (spawnEnemy, enemiesProgressiveLevelPos.points [randomSpawnpoint].position, Quaternion.Euler (0, rotQ.eulerAngles.y, 0));
 
 
 			} else {
 
 
-				childObj = Instantiate (spawnEnemy2, enemiesProgressiveLevelPos.points [randomSpawnpoint].position, Quaternion.Euler (0, rotQ.eulerAngles.y, 0)) as GameObject;
+				childObj = Instantiate (spawnEnemy2, enemiesProgressiveLevelPos.points [randomSpawnpoint].position, Quaternion.Euler (0, rotQ.eulerAngles.y, 0));
 
 			}
 
@@ -373,7 +373,7 @@ public class LevelController : MonoBehaviour {
 
 			Quaternion rotQ = enemiesProgressiveLevelPos.points[randomSpawnpoint].localRotation;
 
-			GameObject childObj = Instantiate (spawnEnemy, enemiesProgressiveLevelPos.points[randomSpawnpoint].position, Quaternion.Euler(0, rotQ.eulerAngles.y, 0)) as GameObject;
+			GameObject childObj = Instantiate (spawnEnemy, enemiesProgressiveLevelPos.points[randomSpawnpoint].position, Quaternion.Euler(0, rotQ.eulerAngles.y, 0));
 
 
 

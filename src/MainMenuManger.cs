@@ -233,7 +233,6 @@ public class MainMenuManger : MonoBehaviour
     public void OnQuit()
 	{
 		mulUI.timeUpdater.enabled = false;
-		PopUpController popController = FindObjectOfType < PopUpController>();
 		popUpScreen.SetActive (true);
         // Slides the pop-up to local x 0 over one second. Its starting position comes from the
         // scene.
@@ -243,7 +242,6 @@ public class MainMenuManger : MonoBehaviour
 
 	public void OnQuitOffLineMode()
 	{
-		PopUpController popController = FindObjectOfType < PopUpController>();
 		popUpScreen.SetActive (true);
         LeanTween.moveLocalX(popUpScreen, 0, 1);
         hud.SetActive(false);

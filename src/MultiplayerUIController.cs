@@ -53,7 +53,6 @@ public class MultiplayerUIController : MonoBehaviour {
 
 	public void OffLiveMove()
 	{
-		GameObject  playerobj  = GameObject.FindGameObjectWithTag("Player");
 		Invoke ("startWeaponSpawning", 5);
 	}
 
@@ -306,8 +305,7 @@ public class MultiplayerUIController : MonoBehaviour {
 		connectedCount.text = PhotonNetwork.room.PlayerCount.ToString ();
 		if (p_points.points.Length > 0) {
 			int rand = Random.Range (0, p_points.points.Length);
-            string playerName = string.Empty;
-            playerName = LeaderBoardManager.Instance.getUserName();
+            string playerName = LeaderBoardManager.Instance.getUserName();
             if (playerName == string.Empty)
                 playerName = Random.Range(0,60).ToString();
             PlayerInfo info = new PlayerInfo (playerName,
@@ -330,7 +328,6 @@ public class MultiplayerUIController : MonoBehaviour {
 
 	IEnumerator checkForInternet()
 	{
-		PhotonConnectionManager photon_con = FindObjectOfType <PhotonConnectionManager>();
 		while (true) {
 			yield return new WaitForSeconds (1);
 		}
@@ -355,8 +352,7 @@ public class MultiplayerUIController : MonoBehaviour {
 		connectedCount.text = PhotonNetwork.room.PlayerCount.ToString ();
 		if (p_pointsGamePlay.points.Length > 0) {
 			int rand = Random.Range (0, p_pointsGamePlay.points.Length);
-            string playerName = string.Empty;
-            playerName = LeaderBoardManager.Instance.getUserName();
+            string playerName = LeaderBoardManager.Instance.getUserName();
             if (playerName == string.Empty)
                 playerName = Random.Range(0, 60).ToString();
             PlayerInfo info = new PlayerInfo (playerName,
@@ -436,8 +432,6 @@ public class MultiplayerUIController : MonoBehaviour {
 		}
 		else if (val.Equals (CentralVariables.CallBacks.BotFound)) {
 			connectionStatus.text = "BotFound";
-		} else {
-			
 		}
 	}
 
@@ -451,7 +445,6 @@ public class MultiplayerUIController : MonoBehaviour {
 
 	public void spawnAllWeapons(Vector3[] pos)
 	{
-		int j = 0;
 		if (pos.Length <= 0)
 			return;
 		MainMenuManger main = FindObjectOfType<MainMenuManger> ();

@@ -210,8 +210,7 @@ public class PlayerController : MonoBehaviour
     {
         miniMapItem.HideItem();
         miniMapItem.DestroyItem(true);
-        string killer = killerName;
-        p_view.RPC("GameEnd", PhotonTargets.AllViaServer, killer);
+        p_view.RPC("GameEnd", PhotonTargets.AllViaServer, killerName);
     }
 
     void CallPhoton()
@@ -335,7 +334,6 @@ public class PlayerController : MonoBehaviour
 
         playerData.pRank = GameConstants.aliveCount;
 
-        MultiplayerUIController mulPl_UI = FindObjectOfType<MultiplayerUIController>();
         this.thisWasLastOpponent = false;
     }
 

@@ -49,7 +49,7 @@ public class WeaponInfo : MonoBehaviour {
 				}
 				Vector3 loc = col.gameObject.transform.position;
 				loc.y = loc.y + 1;
-				Object pickUp = Instantiate (Resources.Load ("pickUp"), loc, Quaternion.identity);
+				Instantiate (Resources.Load ("pickUp"), loc, Quaternion.identity);
 			}
 		} else if (col.CompareTag ("NPC")) {
 			fireController.player = col.gameObject;
@@ -79,7 +79,7 @@ public class WeaponInfo : MonoBehaviour {
 				}
 				Vector3 loc = col.gameObject.transform.position;
 				loc.y = loc.y + 1;
-				Object pickUp = Instantiate (Resources.Load ("pickUp"), loc, Quaternion.identity);
+				Instantiate (Resources.Load ("pickUp"), loc, Quaternion.identity);
 			}
 			gameObject.SetActive (false);
 		}

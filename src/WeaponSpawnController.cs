@@ -25,7 +25,7 @@ public class WeaponSpawnController : MonoBehaviour {
 		}
 	}
 	public void randomize(){
-		int positions = (int)(((float)percentPointsToCover / 100.0f) * points.Length);
+		int positions = (int)((percentPointsToCover / 100.0f) * points.Length);
 		List<int> numbers = new List<int> ();
 		int count = 0;
 		int random = 0;
@@ -55,7 +55,6 @@ public class WeaponSpawnController : MonoBehaviour {
 	}
 	private void spawnWeapon(int weaponNum,int positionNum){
 		Vector3 pos = points [positionNum].transform.position;
-		Quaternion rot = points [positionNum].transform.rotation;
-		GameObject ob = (GameObject)Instantiate (weapons [weaponNum], pos, weapons [weaponNum].transform.rotation);
+		Instantiate (weapons [weaponNum], pos, weapons [weaponNum].transform.rotation);
 	}
 }
