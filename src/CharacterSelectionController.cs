@@ -41,17 +41,17 @@ public class CharacterSelectionController : MonoBehaviour
 		selectedCharacter = PreferenceManager.SelectedCharacter;
 		int totalKills = PlayerPrefs.GetInt("TotalKills");
 		// Checking if any characters can be unlocked using Kills
-		for (int i = 0; i < SingeltonBase<CharacterInfoManager>.Instance.characters.Length; i++)
+		for (int i = 0; i < CharacterInfoManager.Instance.characters.Length; i++)
 		{
 			// Conditions to check if the character can be unlocked
-			if (SingeltonBase<CharacterInfoManager>.Instance.characters[i].isUnlockedByKills == true
-			    && totalKills >= SingeltonBase<CharacterInfoManager>.Instance.characters[i].unlockAtKills
+			if (CharacterInfoManager.Instance.characters[i].isUnlockedByKills == true
+			    && totalKills >= CharacterInfoManager.Instance.characters[i].unlockAtKills
 			    && PreferenceManager.IsCharacterUnlocked(i) == false)
 			{
 				//Unlocking the character
 				PreferenceManager.UnlockCharacter(i);
 				// Analytics names are one-based, so index 0 is logged as Stickman1.
-				SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman" + (i + 1) + ":UnlockedByKills");
+				GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman" + (i + 1) + ":UnlockedByKills");
 			}
 		}
 
@@ -71,24 +71,24 @@ public class CharacterSelectionController : MonoBehaviour
 
 	public void OnBattle()
 	{
-		SingeltonBase<GAManager>.Instance.LogProgressionEvent(GAProgressionStatus.Start,
+		GAManager.Instance.LogProgressionEvent(GAProgressionStatus.Start,
 			"USM",
 			"Start",
 			"CharacterSelectionBattleNow",
 			0);
-		SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.MODE);
+		MenuManager.Instance.LoadMenu(MenuManager.MenuStates.MODE);
 	}
 
 	public void OnBack()
 	{
-		SingeltonBase<MenuManager>.Instance.OnBack();
+		MenuManager.Instance.OnBack();
 	}
 
 	public void OnNextCharacter()
 	{
 		selectedCharacter++;
 		// Clamped at the last character instead of wrapping around.
-		selectedCharacter = (selectedCharacter >= SingeltonBase<CharacterInfoManager>.Instance.characters.Length) ? SingeltonBase<CharacterInfoManager>.Instance.characters.Length - 1 : selectedCharacter;
+		selectedCharacter = (selectedCharacter >= CharacterInfoManager.Instance.characters.Length) ? CharacterInfoManager.Instance.characters.Length - 1 : selectedCharacter;
 		SetupMenu();
 
 
@@ -126,14 +126,14 @@ public class CharacterSelectionController : MonoBehaviour
 	{
 		// When no ad is ready, a load is requested only once per screen visit and the button text
 		// shows a message for one second.
-		if (SingeltonBase<TapdaqManager>.Instance.IsRewardedAdReady())
+		if (TapdaqManager.Instance.IsRewardedAdReady())
 		{
-			SingeltonBase<TapdaqManager>.Instance.ShowRewardedVideo(UnlockCharacter);
+			TapdaqManager.Instance.ShowRewardedVideo(UnlockCharacter);
 		} else
 		{
 			if (isRewardedAdRequestSent == false)
 			{
-				SingeltonBase<TapdaqManager>.Instance.LoadAd(AdTypes.Rewarded);
+				TapdaqManager.Instance.LoadAd(AdTypes.Rewarded);
 				isRewardedAdRequestSent = true;
 			}
 			AdBtnText.text = "Ad not Available";
@@ -150,8 +150,8 @@ public class CharacterSelectionController : MonoBehaviour
 		PreferenceManager.UnlockCharacter(selectedCharacter);
 		PreferenceManager.SelectedCharacter = selectedCharacter;
 		SetupMenu();
-		SingeltonBase<TapdaqManager>.Instance.LoadAd(AdTypes.Rewarded);
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman"+ (selectedCharacter + 1) + ":UnlockedByVideo");
+		TapdaqManager.Instance.LoadAd(AdTypes.Rewarded);
+		GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman"+ (selectedCharacter + 1) + ":UnlockedByVideo");
 	}
 
 	private void DisableText()
@@ -207,7 +207,7 @@ public class CharacterSelectionController : MonoBehaviour
 	public void inAppTourist()
 	{
 		InAppHandler.Purchase_Char1();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman9:IAP:Clicked");
+		GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman9:IAP:Clicked");
 
 		// A new handler is added on every press; InAppHandler clears them once the purchase
 		// answers, so each press's handlers answer its own purchase alone.
@@ -218,93 +218,93 @@ public class CharacterSelectionController : MonoBehaviour
 			PreferenceManager.UnlockCharacter(selectedCharacter);
 			PreferenceManager.SelectedCharacter = selectedCharacter;
 			SetupMenu();
-			SingeltonBase<AchievementsManager>.Instance.IncrementAchievement(AchievementInfo.AchievementType.CHARACTERUNLOCK, 1);
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman9:IAP:Success");
+			AchievementsManager.Instance.IncrementAchievement(AchievementInfo.AchievementType.CHARACTERUNLOCK, 1);
+			GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman9:IAP:Success");
 		};
 
 		InAppHandler.InAppFailed += delegate
 		{
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman9:IAP:Failed");
+			GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman9:IAP:Failed");
 		};
 	}
 
 	public void inAppNinja()
 	{
 		InAppHandler.Purchase_Char();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman10:IAP:Clicked");
+		GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman10:IAP:Clicked");
 
 		InAppHandler.InAppSuccess += delegate
 		{
 			PreferenceManager.UnlockCharacter(selectedCharacter);
 			PreferenceManager.SelectedCharacter = selectedCharacter;
 			SetupMenu();
-			SingeltonBase<AchievementsManager>.Instance.IncrementAchievement(AchievementInfo.AchievementType.CHARACTERUNLOCK, 1);
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman10:IAP:Success");
+			AchievementsManager.Instance.IncrementAchievement(AchievementInfo.AchievementType.CHARACTERUNLOCK, 1);
+			GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman10:IAP:Success");
 		};
 
 		InAppHandler.InAppFailed += delegate
 		{
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman10:IAP:Failed");
+			GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman10:IAP:Failed");
 		};
 	}
 
 	public void inAppBossRed()
 	{
 		InAppHandler.Purchase_Char2();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman11:IAP:Clicked");
+		GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman11:IAP:Clicked");
 
 		InAppHandler.InAppSuccess += delegate
 		{
 			PreferenceManager.UnlockCharacter(selectedCharacter);
 			PreferenceManager.SelectedCharacter = selectedCharacter;
 			SetupMenu();
-			SingeltonBase<AchievementsManager>.Instance.IncrementAchievement(AchievementInfo.AchievementType.CHARACTERUNLOCK, 1);
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman11:IAP:Success");
+			AchievementsManager.Instance.IncrementAchievement(AchievementInfo.AchievementType.CHARACTERUNLOCK, 1);
+			GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman11:IAP:Success");
 		};
 
 		InAppHandler.InAppFailed += delegate
 		{
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman11:IAP:Failed");
+			GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman11:IAP:Failed");
 		};
 	}
 
 	public void inAppBossSuited()
 	{
 		InAppHandler.Purchase_Char3();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman12:IAP:Clicked");
+		GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman12:IAP:Clicked");
 
 		InAppHandler.InAppSuccess += delegate
 		{
 			PreferenceManager.UnlockCharacter(selectedCharacter);
 			PreferenceManager.SelectedCharacter = selectedCharacter;
 			SetupMenu();
-			SingeltonBase<AchievementsManager>.Instance.IncrementAchievement(AchievementInfo.AchievementType.CHARACTERUNLOCK, 1);
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman12:IAP:Success");
+			AchievementsManager.Instance.IncrementAchievement(AchievementInfo.AchievementType.CHARACTERUNLOCK, 1);
+			GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman12:IAP:Success");
 		};
 
 		InAppHandler.InAppFailed += delegate
 		{
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman12:IAP:Failed");
+			GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman12:IAP:Failed");
 		};
 	}
 
 	public void inAppM42()
 	{
 		InAppHandler.Purchase_Char3();
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman13:IAP:Clicked");
+		GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman13:IAP:Clicked");
 
 		InAppHandler.InAppSuccess += delegate
 		{
 			PreferenceManager.UnlockCharacter(selectedCharacter);
 			PreferenceManager.SelectedCharacter = selectedCharacter;
 			SetupMenu();
-			SingeltonBase<AchievementsManager>.Instance.IncrementAchievement(AchievementInfo.AchievementType.CHARACTERUNLOCK, 1);
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman13:IAP:Success");
+			AchievementsManager.Instance.IncrementAchievement(AchievementInfo.AchievementType.CHARACTERUNLOCK, 1);
+			GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman13:IAP:Success");
 		};
 
 		InAppHandler.InAppFailed += delegate
 		{
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("ChacaterSelection:Stickman13:IAP:Failed");
+			GAManager.Instance.LogDesignEvent("ChacaterSelection:Stickman13:IAP:Failed");
 		};
 	}
 
@@ -328,7 +328,7 @@ public class CharacterSelectionController : MonoBehaviour
 	/// </summary>
 	private void SetupMenu()
 	{
-		CharacterInfo selectedInfo = SingeltonBase<CharacterInfoManager>.Instance.characters[selectedCharacter];
+		CharacterInfo selectedInfo = CharacterInfoManager.Instance.characters[selectedCharacter];
 		unlockedByKillsPanel.SetActive(selectedInfo.isUnlockedByKills &&
 			PreferenceManager.IsCharacterUnlocked(selectedCharacter) == false);
 		unlockedByIAPPanel.SetActive(selectedInfo.isUnlockedByIAP &&
@@ -346,7 +346,7 @@ public class CharacterSelectionController : MonoBehaviour
 
 		if (PreferenceManager.SelectedCharacter == selectedCharacter)
 		{
-			MainPlayerMaterial.mainTexture = SingeltonBase<CharacterInfoManager>.Instance.characters[selectedCharacter].texture;
+			MainPlayerMaterial.mainTexture = CharacterInfoManager.Instance.characters[selectedCharacter].texture;
 		}
 	}
 }

@@ -29,7 +29,7 @@ public class LevelCompleteController : MonoBehaviour
 		PlayerPrefs.SetInt ("PlayerScore", oldScore + int.Parse (killBonus.text));
 		//set this value to leaderboard Score
 		int newScore = PlayerPrefs.GetInt ("PlayerScore", 0);
-		SingeltonBase<LeaderBoardManager>.Instance.OnAddScoreToLeaderBorad (newScore);
+		LeaderBoardManager.Instance.OnAddScoreToLeaderBorad (newScore);
 
 		if (FindObjectOfType<LevelController>().MinTime > 0)
 		{
@@ -54,7 +54,7 @@ public class LevelCompleteController : MonoBehaviour
 
 	public void OnNextBattle()
 	{
-		SingeltonBase<Admanager>.Instance.showAd();
+		Admanager.Instance.showAd();
 		Debug.Log ("dev2--------------------01");
 		// Progress is saved only on a win and only when this level is beyond the saved count.
 		if (isFailure == false && GameConstants.selectedLevel > PreferenceManager.getLevelsPlayed())
@@ -81,23 +81,23 @@ public class LevelCompleteController : MonoBehaviour
 		if (PreferenceManager.getLevelsPlayed() >= 5)
 		{
 			Debug.Log ("dev2--------------------08");
-			SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.CHARACTERSELECTION);
+			MenuManager.Instance.LoadMenu(MenuManager.MenuStates.CHARACTERSELECTION);
 			FindObjectOfType<TutorialScript>().LeaderBoard.SetActive(false);
 		}
 			
 		else
 		{
 			Debug.Log ("dev2--------------------09");
-			SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.LOADING);
+			MenuManager.Instance.LoadMenu(MenuManager.MenuStates.LOADING);
 			FindObjectOfType<TutorialScript>().LeaderBoard.SetActive(false);
 		}
 	}
 
 	public void OnMenu()
 	{
-		SingeltonBase<Admanager>.Instance.showAd();
+		Admanager.Instance.showAd();
 		FindObjectOfType<TutorialScript>().LeaderBoard.SetActive(false);
-		SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.MAINMENU);
+		MenuManager.Instance.LoadMenu(MenuManager.MenuStates.MAINMENU);
 	}
 
 	public void DeatroyHealthBars()
@@ -111,11 +111,11 @@ public class LevelCompleteController : MonoBehaviour
 
 	public void OnShowLeaderboard()
 	{
-		SingeltonBase<LeaderBoardManager>.Instance.OnShowLeaderBoard ();
+		LeaderBoardManager.Instance.OnShowLeaderBoard ();
 	}
 	public void OnShowAchievements()
 	{
-		SingeltonBase<LeaderBoardManager>.Instance.OnShowAchievements ();
+		LeaderBoardManager.Instance.OnShowAchievements ();
 	}
 
 }

@@ -116,11 +116,11 @@ public class LevelController : MonoBehaviour {
 				MainMenuManger mainControl = FindObjectOfType<MainMenuManger>();
 				mainControl.hud.SetActive (false);
 				mainControl.player = playerController;
-				SingeltonBase<MenuManager>.Instance.LoadMenu (MenuManager.MenuStates.LEVELCOMPLETE);
+				MenuManager.Instance.LoadMenu (MenuManager.MenuStates.LEVELCOMPLETE);
 
-				SingeltonBase<AchievementsManager>.Instance.IncrementAchievement( AchievementInfo.AchievementType.LEVELS , 1);
+				AchievementsManager.Instance.IncrementAchievement( AchievementInfo.AchievementType.LEVELS , 1);
 				
-				SingeltonBase<GAManager>.Instance.LogProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Missions", "Mission" + GameConstants.selectedLevel + "Success", 0);
+				GAManager.Instance.LogProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Missions", "Mission" + GameConstants.selectedLevel + "Success", 0);
 					
 
 				FindObjectOfType<TutorialScript> ().LeaderBoard.SetActive (true);
@@ -175,7 +175,7 @@ public class LevelController : MonoBehaviour {
 
 		Invoke ("EnablePlayerMovement",2f);
 
-		SingeltonBase<GAManager>.Instance.LogProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Missions", "Mission"+ GameConstants.selectedLevel+"Start", 0);
+		GAManager.Instance.LogProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Missions", "Mission"+ GameConstants.selectedLevel+"Start", 0);
 
 	}
 

@@ -73,11 +73,11 @@ public class LevelSelectionController : MonoBehaviour
 		// Infinite mode plays the level after the last one played.
 		GameConstants.selectedLevel = PreferenceManager.getLevelsPlayed() + 1;
 		FindObjectOfType<TutorialScript>().LeaderBoard.SetActive(false);
-		SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.LOADING);
+		MenuManager.Instance.LoadMenu(MenuManager.MenuStates.LOADING);
 	}
 
 	public void OnBack()
 	{
-		SingeltonBase<MenuManager>.Instance.OnBack();
+		MenuManager.Instance.OnBack();
 	}
 }

@@ -16,18 +16,18 @@ public class MainMenuController : MonoBehaviour
 		// After 5 played levels, play goes to character selection and leaves tutorial mode.
 		if (PreferenceManager.getLevelsPlayed() >= 5)
 		{
-			SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.CHARACTERSELECTION);
+			MenuManager.Instance.LoadMenu(MenuManager.MenuStates.CHARACTERSELECTION);
 			GameConstants.isTutorialMode = false;
 		}
 
 		else
 		{
-			SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.LOADING);
+			MenuManager.Instance.LoadMenu(MenuManager.MenuStates.LOADING);
 			GameConstants.isTutorialMode = true;
 		}
 
-		SingeltonBase<NORRELIATapdaqHandler>.Instance.CloseMenuAd ();
-		SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start,
+		NORRELIATapdaqHandler.Instance.CloseMenuAd ();
+		GAManager.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start,
 			"USM",
 			"Start",
 			"MainMenuPlay",
@@ -40,12 +40,12 @@ public class MainMenuController : MonoBehaviour
 
 	public void OnRateUs()
 	{
-		SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.RATEUS);
-		SingeltonBase<NORRELIATapdaqHandler>.Instance.CloseMenuAd ();
+		MenuManager.Instance.LoadMenu(MenuManager.MenuStates.RATEUS);
+		NORRELIATapdaqHandler.Instance.CloseMenuAd ();
 	}
 
 	public void OnPopUp()
 	{
-		SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.POPUP);
+		MenuManager.Instance.LoadMenu(MenuManager.MenuStates.POPUP);
 	}
 }

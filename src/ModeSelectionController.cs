@@ -27,7 +27,7 @@ public class ModeSelectionController : MonoBehaviour
 		gemsCount.text = PreferenceManager.getGems().ToString();
 		CoinsCount.text = PlayerPrefs.GetInt("TotalCoins", 0).ToString();
 
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("ModeSelection:Start");
+		GAManager.Instance.LogDesignEvent("ModeSelection:Start");
 
 		//fit to ipad4+ resolution
 		Canvas canvas = FindObjectOfType<Canvas> ();
@@ -57,12 +57,12 @@ public class ModeSelectionController : MonoBehaviour
 		if (PreferenceManager.getGems() >= 100)
 		{
 			PreferenceManager.setGems(PreferenceManager.getGems() - 100);
-			SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start,
+			GAManager.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start,
 				"USM",
 				"Start",
 				"ModeSelectionOnline",
 				0);
-			SingeltonBase<GAManager>.Instance.LogDesignEvent("ModeSelection:Online");
+			GAManager.Instance.LogDesignEvent("ModeSelection:Online");
 			SceneManager.LoadScene("Photon");
 
 		} else
@@ -75,9 +75,9 @@ public class ModeSelectionController : MonoBehaviour
 
 	public void OnPlayOffline()
 	{
-		SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.LEVELSELECTION);
+		MenuManager.Instance.LoadMenu(MenuManager.MenuStates.LEVELSELECTION);
 		GameConstants.isTutorialMode = true;
-		SingeltonBase<GAManager>.Instance.LogDesignEvent("ModeSelection:Offline");
+		GAManager.Instance.LogDesignEvent("ModeSelection:Offline");
 	}
 
 	public void ScaleBtn()
@@ -87,7 +87,7 @@ public class ModeSelectionController : MonoBehaviour
 
 	public void OnBack()
 	{
-		SingeltonBase<MenuManager>.Instance.OnBack();
+		MenuManager.Instance.OnBack();
 	}
 
 	/// <summary>

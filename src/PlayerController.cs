@@ -272,7 +272,7 @@ public class PlayerController : MonoBehaviour
         if (p_view.isMine == true && playerData.killPlayersIDs.Contains(data) == false)
         {
             playerData.pScore += 1;
-            SingeltonBase<MenuManager>.Instance.PlayKillAnimation();
+            MenuManager.Instance.PlayKillAnimation();
 
             
             playerData.killPlayersIDs.Add(data);

@@ -15,12 +15,12 @@ public class RateUsController : MonoBehaviour
 	public void OnYes()
 	{
 		Application.OpenURL("market://details?id=" + Application.identifier);
-		SingeltonBase<MenuManager>.Instance.OnBack();
+		MenuManager.Instance.OnBack();
 	}
 
 	public void OnMayBe()
 	{
-		SingeltonBase<MenuManager>.Instance.OnBack();
+		MenuManager.Instance.OnBack();
 	}
 
 	/// <summary>
@@ -28,6 +28,6 @@ public class RateUsController : MonoBehaviour
 	/// </summary>
 	public void OnDontShow()
 	{
-		SingeltonBase<MenuManager>.Instance.OnBack();
+		MenuManager.Instance.OnBack();
 	}
 }

@@ -38,13 +38,13 @@ public class RpgController : MonoBehaviour
 
     private void KillObject()
     {
-        ParticleEmitter particleInChilds = base.gameObject.GetComponentInChildren<ParticleEmitter>();
+        ParticleEmitter particleInChilds = GetComponentInChildren<ParticleEmitter>();
         if (particleInChilds != null)
         {
             particleInChilds.emit = false;
         }
 
-        ParticleAnimator particleAnimInChilds = base.gameObject.GetComponentInChildren<ParticleAnimator>();
+        ParticleAnimator particleAnimInChilds = GetComponentInChildren<ParticleAnimator>();
         if (particleAnimInChilds != null)
         {
             particleAnimInChilds.autodestruct = true;

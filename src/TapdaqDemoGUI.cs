@@ -24,7 +24,7 @@ public class TapdaqDemoGUI : MonoBehaviour
 	{
 		// Cached in Start, so every button handler here needs Start to have run before it is
 		// pressed.
-		mgr = SingeltonBase<TapdaqManager>.Instance;
+		mgr = TapdaqManager.Instance;
 	}
 
 	public void OnAdAvailable(AdTypes type, AdSizes AdSize)
@@ -168,11 +168,11 @@ public class TapdaqDemoGUI : MonoBehaviour
 	{
 		// levelNo is post-incremented, so the first press passes 1, the next 2, and so on for the
 		// life of this component.
-		SingeltonBase<NORRELIATapdaqHandler>.Instance.LoadAd (levelNo++);
+		NORRELIATapdaqHandler.Instance.LoadAd (levelNo++);
 	}
 
 	public void ShowAd()
 	{
-		SingeltonBase<NORRELIATapdaqHandler>.Instance.ShowAd ();
+		NORRELIATapdaqHandler.Instance.ShowAd ();
 	}
 }

@@ -46,10 +46,10 @@ public class TutorialCollider : MonoBehaviour {
 			// twice.
 			col.gameObject.SetActive (false);
 			FindObjectOfType<TutorialScript> ().joystick.gameObject.SetActive (false);
-			SingeltonBase<MenuManager>.Instance.LoadMenu (MenuManager.MenuStates.LEVELCOMPLETE);
-			SingeltonBase<AchievementsManager>.Instance.IncrementAchievement (AchievementInfo.AchievementType.LEVELS, 1);
+			MenuManager.Instance.LoadMenu (MenuManager.MenuStates.LEVELCOMPLETE);
+			AchievementsManager.Instance.IncrementAchievement (AchievementInfo.AchievementType.LEVELS, 1);
 			// Logged as a Start status even though the event name reports success.
-			SingeltonBase<GAManager>.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Missions", string.Format("Mission{0}Success",GameConstants.selectedLevel), 0);
+			GAManager.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Missions", string.Format("Mission{0}Success",GameConstants.selectedLevel), 0);
 			hud.SetActive (false);
 		}
 

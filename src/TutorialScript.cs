@@ -60,7 +60,7 @@ public class TutorialScript : MonoBehaviour
 			moveForwardHand.SetActive (true);
 			tutorialText.text = "Use joystick to move forward";
 		}
-		SingeltonBase<GAManager>.Instance.LogProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Start", "Tutorial1Start", 0);
+		GAManager.Instance.LogProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Start", "Tutorial1Start", 0);
     }
     IEnumerator IfSwipe()
     {
@@ -128,7 +128,7 @@ public class TutorialScript : MonoBehaviour
         // The 2 s delay keeps the knock-down visible before the tutorial is recorded done.
         yield return new WaitForSeconds(2f);
 		PreferenceManager.setPunchTutorial ();
-		SingeltonBase<GAManager>.Instance.LogProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Start", "Tutorial1End", 0);
+		GAManager.Instance.LogProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Start", "Tutorial1End", 0);
     }
 
     IEnumerator CheckAliveCount()
@@ -147,7 +147,7 @@ public class TutorialScript : MonoBehaviour
         tutorialTextObject.SetActive(true);
         Gun.SetActive(true);
         tutorialText.text = "Pick up the gun";
-		SingeltonBase<GAManager>.Instance.LogProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Start", "Tutorial2Start", 0);
+		GAManager.Instance.LogProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Start", "Tutorial2Start", 0);
         StartCoroutine(GunPickUp());
     }
 
@@ -174,7 +174,7 @@ public class TutorialScript : MonoBehaviour
         yield return new WaitForSeconds(1f);
         MainCanvas.SetActive(false);
         PreferenceManager.setShootingTutorial();
-        SingeltonBase<MenuManager>.Instance.LoadMenu(MenuManager.MenuStates.LEVELCOMPLETE);
+        MenuManager.Instance.LoadMenu(MenuManager.MenuStates.LEVELCOMPLETE);
 		hud.SetActive(false);
     }
 }

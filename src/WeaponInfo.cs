@@ -21,7 +21,7 @@ public class WeaponInfo : MonoBehaviour {
 			fireController.player = col.gameObject;
 			if (mainMenu) {
 				mainMenu.inventoryController.weaponPickup (this);
-				SingeltonBase<AchievementsManager>.Instance.IncrementAchievement (AchievementInfo.AchievementType.PICKUPS,1);
+				AchievementsManager.Instance.IncrementAchievement (AchievementInfo.AchievementType.PICKUPS,1);
 				gameObject.SetActive (false);
 				if(name == weaponName.AK47){
 					col.GetComponent<AmmoController> ().AmmoCount = col.GetComponent<AmmoController> ().AmmoCount + col.GetComponent<AmmoController> ().AmmoIncrement;
