@@ -282,8 +282,8 @@ public class LevelController : MonoBehaviour {
 
 	public void SpawnEnemies(){
 	
-		// Enemy count grows by one every two levels past progressiveLevel: with a start count of
-		// 4, diffs 0 and 1 give 4, diffs 2 and 3 give 5.
+		// Enemy count grows by two every two levels past progressiveLevel: with a start count of
+		// 6, diffs 0 and 1 give 6, diffs 2 and 3 give 8.
 		int levelDiff = (GameConstants.selectedLevel - GameConstants.progressiveLevel);
 
 		int levelincress = 0;

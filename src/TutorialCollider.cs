@@ -23,7 +23,7 @@ public class TutorialCollider : MonoBehaviour {
                 FindObjectOfType<TutorialScript>().freezeJoystick();
 				PreferenceManager.setIsPlayerSwipe ();
             }
-			if (GameConstants.selectedLevel == 2)
+			if (GameConstants.selectedLevel == GameConstants.punchTutorial)
 			{
 				// aliveCount picks the stage: 2 means the first enemy is still up, 1 the second.
 				if (GameConstants.aliveCount == 2) {

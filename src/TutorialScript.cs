@@ -28,12 +28,12 @@ public class TutorialScript : MonoBehaviour
         {
             Tutorial1Text();
         }
-		if (GameConstants.selectedLevel == 2)
+		if (GameConstants.selectedLevel == GameConstants.punchTutorial)
 		{
 			tutorialText.transform.parent.gameObject.SetActive (true);
 			tutorialText.text = "Move towards enemy";
 		}
-		if (GameConstants.selectedLevel == 4)
+		if (GameConstants.selectedLevel == GameConstants.firingTutorial)
 		{
 			tutorialText.transform.parent.gameObject.SetActive (true);
 			tutorialText.text = "Pick up gun and swipe to aim";
