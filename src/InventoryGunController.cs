@@ -32,43 +32,43 @@ public class InventoryGunController : MonoBehaviour {
 	}
 	[PunRPC]
 	public void weaponChanged(string data){
-		WeaponInfo.weaponName name = JsonController.GetValueFromJSON<WeaponInfo.weaponName> (data);
-		weaponCategoryChanged (name);
+		WeaponInfo.weaponName weapon = JsonController.GetValueFromJSON<WeaponInfo.weaponName> (data);
+		weaponCategoryChanged (weapon);
 	}
 	[PunRPC]
 	public void increaseHealth(string data){
-		float health = JsonController.GetValueFromJSON<float> (data);
+		float amount = JsonController.GetValueFromJSON<float> (data);
 		Stats stats = GetComponent<Stats> ();
-		GameUtils.IncreaseHealth (stats, health);
+		GameUtils.IncreaseHealth (stats, amount);
 		if (healthUI) {
 			float healthVal = (float)stats.health / (float)GetComponent<PlayerControl> ().m_InitialHealth;
 			healthUI.scaleX = healthVal;
 		}
 	}
-	public void weaponCategoryChanged(WeaponInfo.weaponName name){
+	public void weaponCategoryChanged(WeaponInfo.weaponName weapon){
 		for (int i = 0; i < guns.Length; i++) {
-			if (guns [i].name == name) {
+			if (guns [i].name == weapon) {
 				gun = guns [i].gameObject;
 				fireController = guns [i].fireController;
 				currentIndex = i;
-				if (name == WeaponInfo.weaponName.AK47) {
+				if (weapon == WeaponInfo.weaponName.AK47) {
 					HashIDs.toShooting ();
 					setJoyStick (true);
-				}else if(name == WeaponInfo.weaponName.FireExtinguisher){
+				}else if(weapon == WeaponInfo.weaponName.FireExtinguisher){
 					HashIDs.toFlameThrower ();
 					setJoyStick (true);
-				}else if(name == WeaponInfo.weaponName.Pistol){
+				}else if(weapon == WeaponInfo.weaponName.Pistol){
 					HashIDs.toPistol();
 					setJoyStick (true);
-				}else if(name == WeaponInfo.weaponName.Temp){
+				}else if(weapon == WeaponInfo.weaponName.Temp){
 					setJoyStick (false);
-				}else if(name == WeaponInfo.weaponName.CrossBow){
+				}else if(weapon == WeaponInfo.weaponName.CrossBow){
 					HashIDs.toCrossBow();
 					setJoyStick (true);
-				}else if(name == WeaponInfo.weaponName.Gernade){
+				}else if(weapon == WeaponInfo.weaponName.Gernade){
 					HashIDs.toGernade();
 					setJoyStick (true);
-				}else if(name == WeaponInfo.weaponName.RocketLauncher){
+				}else if(weapon == WeaponInfo.weaponName.RocketLauncher){
 					HashIDs.toRocketLauncher();
 					setJoyStick (true);
 				}

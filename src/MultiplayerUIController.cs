@@ -160,10 +160,10 @@ public class MultiplayerUIController : MonoBehaviour {
 
 	void sendInfoToNetwork(PhotonView p_view, WeaponSpawnController weapnCon)
 	{
-		string val = JsonController.GetJSONFromObject (weapnCon.getWeaponPairs ());
+		string weaponPairsJson = JsonController.GetJSONFromObject (weapnCon.getWeaponPairs ());
 		// AllViaServer routes the RPC through the server, so the sender receives it in the same
 		// order as everyone else.
-		p_view.RPC ("spawnWeapons", PhotonTargets.AllViaServer, new object[]{val });
+		p_view.RPC ("spawnWeapons", PhotonTargets.AllViaServer, new object[]{weaponPairsJson });
 	}
 	// Update is called once per frame
 	void Update () {
@@ -232,13 +232,13 @@ public class MultiplayerUIController : MonoBehaviour {
 		removePlayer ();
 	}
 
-	void MatchMakingCallbacks(string val)
+	void MatchMakingCallbacks(string state)
 	{
-		UpdateConnectionStatusText(val);
-		if (val.Equals (CentralVariables.CallBacks.OpponentFound)) {
+		UpdateConnectionStatusText(state);
+		if (state.Equals (CentralVariables.CallBacks.OpponentFound)) {
 			connectedCount.text = PhotonNetwork.room.playerCount.ToString ();
 		}
-		if (val.Contains ("Joined")) 
+		if (state.Contains ("Joined")) 
 		{
 			connectionStatus.text = "Joined";
 		}
@@ -246,8 +246,8 @@ public class MultiplayerUIController : MonoBehaviour {
 
 	public void InstantiatePhotonObject(PlayerInfo info)
 	{
-		string val = JsonController.GetJSONFromObject (info);
-		SpawnOnNetwork (val);
+		string playerJson = JsonController.GetJSONFromObject (info);
+		SpawnOnNetwork (playerJson);
 	}
 
 	void SpawnOnNetwork(string data)
@@ -257,25 +257,25 @@ public class MultiplayerUIController : MonoBehaviour {
 		PlayerInfo player_data = JsonController.GetValueFromJSON<PlayerInfo> (data);
         // Spawns the prefab named after the player field through Photon, so it must be loadable by
         // that name.
-        GameObject p =PhotonNetwork.Instantiate(player.name, new Vector3(player_data.x_position, player_data.y_position, player_data.z_position),Quaternion.identity, 0);
+        GameObject spawnedPlayer =PhotonNetwork.Instantiate(player.name, new Vector3(player_data.x_position, player_data.y_position, player_data.z_position),Quaternion.identity, 0);
         if (!GameConstants.isOffLineMode)
         {
-            FindObjectOfType<TouchController>().player = p;
+            FindObjectOfType<TouchController>().player = spawnedPlayer;
         }
-		p.GetComponent<PlayerController> ().SetPlayer (player_data);
-		p.GetComponent<PlayerController> ().SetPlayerTexture ();
+		spawnedPlayer.GetComponent<PlayerController> ().SetPlayer (player_data);
+		spawnedPlayer.GetComponent<PlayerController> ().SetPlayerTexture ();
 
-		PlayerBehaviorController behavior = p.GetComponent<PlayerBehaviorController> ();
+		PlayerBehaviorController behavior = spawnedPlayer.GetComponent<PlayerBehaviorController> ();
 		if (behavior) {
 			behavior.setPlayerBehavior ();
 			behavior.setDefaultBehavior ();
 		}
-        miniMap.m_Target = p;
+        miniMap.m_Target = spawnedPlayer;
         miniMapUI.SetActive(true);
 
-		SmoothFollow2 s2 = PlayerWithCamGO.GetComponentInChildren<SmoothFollow2>();
-		if (s2) {
-			s2.target = p.transform;
+		SmoothFollow2 smoothFollow = PlayerWithCamGO.GetComponentInChildren<SmoothFollow2>();
+		if (smoothFollow) {
+			smoothFollow.target = spawnedPlayer.transform;
 		}
 		PhotonListContainer listContainer = FindObjectOfType<PhotonListContainer> ();
 		if (listContainer) {
@@ -393,25 +393,25 @@ public class MultiplayerUIController : MonoBehaviour {
 	}
 
 
-	void UpdateConnectionStatusText(string val)
+	void UpdateConnectionStatusText(string state)
 	{
-		CentralVariables.CallBacks.CurrentState = val;
-		if (val.Equals (CentralVariables.CallBacks.Connecting)) {
+		CentralVariables.CallBacks.CurrentState = state;
+		if (state.Equals (CentralVariables.CallBacks.Connecting)) {
 			GAManager.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Start", "Connecting");
-		} else if (val.Equals (CentralVariables.CallBacks.WaitingForRoom)) {
+		} else if (state.Equals (CentralVariables.CallBacks.WaitingForRoom)) {
 			GAManager.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Start", "JoiningRoom");
-		} else if (val.Equals (CentralVariables.CallBacks.RoomJoined)) {
+		} else if (state.Equals (CentralVariables.CallBacks.RoomJoined)) {
 			GAManager.Instance.LogProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "USM", "Start", "RoomJoined");
 			roomJoinedSpawnPlayer ();
 			GameConstants.isOffLineMode = false;
 			if(PhotonNetwork.isMasterClient)
 				PhotonNetwork.room.MaxPlayers = GameConstants.maxPlayersInRoom;
 			connectionStatus.gameObject.transform.parent.gameObject.SetActive (false);		
-		} else if (val.Equals (CentralVariables.CallBacks.OpponentFound)) {
+		} else if (state.Equals (CentralVariables.CallBacks.OpponentFound)) {
 			connectedCount.text = PhotonNetwork.room.PlayerCount.ToString ();
-		} else if (val.Equals (CentralVariables.CallBacks.Disconnected)) {
+		} else if (state.Equals (CentralVariables.CallBacks.Disconnected)) {
 			connectionStatus.text = " ";
-		} else if (val.Equals (CentralVariables.CallBacks.NetworkIssue)) {
+		} else if (state.Equals (CentralVariables.CallBacks.NetworkIssue)) {
 			connectionStatus.text = " ";
 			// After joining a room, a network drop ends the match. Before joining, it reloads into
 			// offline mode after 4 seconds.
@@ -422,7 +422,7 @@ public class MultiplayerUIController : MonoBehaviour {
 				CancelInvoke ("restartGame");
 				Invoke ("restartGame", 4);
 			}
-		} else if (val.Equals (CentralVariables.CallBacks.OpponentDisconneted)) {
+		} else if (state.Equals (CentralVariables.CallBacks.OpponentDisconneted)) {
 			Invoke ("resetPlayerCount",1);
 			connectedCount.text = PhotonNetwork.room.PlayerCount.ToString ();
 			PhotonListContainer listContainer = FindObjectOfType<PhotonListContainer> ();
@@ -430,7 +430,7 @@ public class MultiplayerUIController : MonoBehaviour {
 				listContainer.refreshList ();
 			}
 		}
-		else if (val.Equals (CentralVariables.CallBacks.BotFound)) {
+		else if (state.Equals (CentralVariables.CallBacks.BotFound)) {
 			connectionStatus.text = "BotFound";
 		}
 	}

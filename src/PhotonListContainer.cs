@@ -26,27 +26,27 @@ public class PhotonListContainer : MonoBehaviour {
     {
         p_views.Clear();
 
-        GameObject[] views = GameObject.FindGameObjectsWithTag("Player");
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
 
-        foreach (GameObject obj in views) {
+        foreach (GameObject player in players) {
 
-            PhotonView pView = obj.GetComponent<PhotonView>();
+            PhotonView pView = player.GetComponent<PhotonView>();
 
             if (pView)
                 p_views.Add(pView);
         }
 
-        GameObject[] views2 = GameObject.FindGameObjectsWithTag("NPC");
+        GameObject[] npcs = GameObject.FindGameObjectsWithTag("NPC");
 
-        foreach (GameObject obj in views2)
+        foreach (GameObject npc in npcs)
         {
 
-            PhotonView pView = obj.GetComponent<PhotonView>();
+            PhotonView pView = npc.GetComponent<PhotonView>();
 
             if (pView)
                 p_views.Add(pView);
 
-            obj.GetComponent<bl_MiniMapItem>().SetIcon(marker);
+            npc.GetComponent<bl_MiniMapItem>().SetIcon(marker);
 
         }
 

@@ -34,7 +34,7 @@ public class PlayerController : MonoBehaviour
     public TextMesh infoUI; // this player name or ID
     public bool thisWasLastOpponent;
     bool isDead = false;
-    string name;
+    string playerName;
     public bl_MiniMapItem miniMapItem;
     PhotonListContainer playersList;
 
@@ -61,7 +61,7 @@ public class PlayerController : MonoBehaviour
         }
 
         
-        toArray();
+        cacheWeaponSpawnPositions();
         playersList = FindObjectOfType<PhotonListContainer>();
     }
 
@@ -88,7 +88,7 @@ public class PlayerController : MonoBehaviour
 
     }
 
-    void toArray()
+    void cacheWeaponSpawnPositions()
     {
         if (spawnList.Length > 0)
         {
@@ -105,10 +105,10 @@ public class PlayerController : MonoBehaviour
     #region PlayerInfo functions
     public void setPlayerData()
     {
-        name = UnityEngine.Random.Range(0, 30).ToString();
-        infoUI.text = name;
+        playerName = UnityEngine.Random.Range(0, 30).ToString();
+        infoUI.text = playerName;
 
-        playerData.playerName = name;
+        playerData.playerName = playerName;
         playerData.x_position = gameObject.transform.position.x;
         playerData.y_position = gameObject.transform.position.y;
         playerData.z_position = gameObject.transform.position.z;
@@ -143,13 +143,13 @@ public class PlayerController : MonoBehaviour
                 break;
 
             case CharacterInfo.SpecialAbility.HEALTHBONUS:
-                int t1 = gameObject.GetComponent<MLSpace.Stats>().health;
-                gameObject.GetComponent<MLSpace.Stats>().health = t1 + t1;
+                int health = gameObject.GetComponent<MLSpace.Stats>().health;
+                gameObject.GetComponent<MLSpace.Stats>().health = health + health;
                 break;
 
             case CharacterInfo.SpecialAbility.DAMAGEBONUS:
-                int t2 = gameObject.GetComponent<MLSpace.Stats>().damage;
-                gameObject.GetComponent<MLSpace.Stats>().damage = t2 + t2;
+                int damage = gameObject.GetComponent<MLSpace.Stats>().damage;
+                gameObject.GetComponent<MLSpace.Stats>().damage = damage + damage;
                 break;
 
             case CharacterInfo.SpecialAbility.FLASHPUNCH:
@@ -168,12 +168,12 @@ public class PlayerController : MonoBehaviour
 
     public void PlayerDeath(GameObject attacker)
     {
-        PhotonView p_ = attacker.GetComponent<PhotonView>();
+        PhotonView attackerView = attacker.GetComponent<PhotonView>();
         PlayerController pController = attacker.GetComponent<PlayerController>();
         string id = p_view.viewID.ToString();
         MLSpace.NPCScript npcAttacker = attacker.GetComponent<MLSpace.NPCScript>();
 
-        if (p_ != null)
+        if (attackerView != null)
         {
             if (npcAttacker != null)
             {
@@ -185,10 +185,10 @@ public class PlayerController : MonoBehaviour
                 }
             }
 
-            p_.RPC("IncrementScore", PhotonTargets.All, id);
+            attackerView.RPC("IncrementScore", PhotonTargets.All, id);
             
             id = JsonController.GetJSONFromObject(playerData.killPlayersIDs);
-            p_.RPC("receiveKillsList", PhotonTargets.All, id);
+            attackerView.RPC("receiveKillsList", PhotonTargets.All, id);
 
         }
         
@@ -221,7 +221,7 @@ public class PlayerController : MonoBehaviour
 
     void sendMessageAboutSpectating()
     {
-        string data2;
+        string killerViewId;
 
         for (int i = 0; i < playerData.killPlayersIDs.Count; i++)
         {
@@ -231,8 +231,8 @@ public class PlayerController : MonoBehaviour
 
                 if (playerData.killPlayersIDs[i] == playersList.p_views[j].viewID.ToString())
                 {
-                    data2 = p_view.viewID.ToString();
-                    playersList.p_views[j].RPC("iAmYouKiller", PhotonTargets.All, data2);
+                    killerViewId = p_view.viewID.ToString();
+                    playersList.p_views[j].RPC("iAmYouKiller", PhotonTargets.All, killerViewId);
                 }
 
             }
@@ -277,11 +277,11 @@ public class PlayerController : MonoBehaviour
             
             playerData.killPlayersIDs.Add(data);
 
-            MainMenuManger pRank = FindObjectOfType<MainMenuManger>();
+            MainMenuManger mainMenu = FindObjectOfType<MainMenuManger>();
 
-            if (pRank != null)
+            if (mainMenu != null)
             {
-                pRank.killCount.text = playerData.pScore.ToString();
+                mainMenu.killCount.text = playerData.pScore.ToString();
             }
         }
     }
@@ -299,11 +299,11 @@ public class PlayerController : MonoBehaviour
             playerData.pScore += 1;
             playerData.killPlayersIDsZombies.Add(data);
 
-            MainMenuManger pRank = FindObjectOfType<MainMenuManger>();
+            MainMenuManger mainMenu = FindObjectOfType<MainMenuManger>();
 
-            if (pRank != null)
+            if (mainMenu != null)
             {
-                pRank.killCount.text = playerData.pScore.ToString();
+                mainMenu.killCount.text = playerData.pScore.ToString();
             }
         }
     }
@@ -376,21 +376,21 @@ public class PlayerController : MonoBehaviour
             isDead = true;
             playerData.pRank = GameConstants.aliveCount;
 
-            MultiplayerUIController getCount = FindObjectOfType<MultiplayerUIController>();
+            MultiplayerUIController multiplayerUI = FindObjectOfType<MultiplayerUIController>();
 
-            if (getCount && weaponSpawningPos != null && weaponSpawningPos.Length >= 0)
-                getCount.spawnAllWeapons(weaponSpawningPos);
+            if (multiplayerUI && weaponSpawningPos != null && weaponSpawningPos.Length >= 0)
+                multiplayerUI.spawnAllWeapons(weaponSpawningPos);
             
 
-            MainMenuManger killMessage = FindObjectOfType<MainMenuManger>();
+            MainMenuManger mainMenu = FindObjectOfType<MainMenuManger>();
             
             
             data = JsonController.GetJSONFromObject(new List<string>() { data, playerData.playerName });
             p_view.RPC("confirmDeath", PhotonTargets.Others, data);
 
-            if (killMessage != null)
+            if (mainMenu != null)
             {
-                killMessage.hideComponentsForSpectatingMode();
+                mainMenu.hideComponentsForSpectatingMode();
             }
             confirmDeath(data);
         }
@@ -494,13 +494,13 @@ public class PlayerController : MonoBehaviour
     {
         miniMapItem.HideItem();
 
-        MLSpace.HealthUI hui = GetComponent<MLSpace.HealthUI>();
+        MLSpace.HealthUI healthUI = GetComponent<MLSpace.HealthUI>();
 
-        if(hui)
+        if(healthUI)
         {
-            if(hui.m_Image != null)
+            if(healthUI.m_Image != null)
             {
-                hui.m_Image.gameObject.SetActive(false);
+                healthUI.m_Image.gameObject.SetActive(false);
             }
             
         }

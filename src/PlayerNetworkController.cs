@@ -31,14 +31,14 @@ public class PlayerNetworkController : Photon.MonoBehaviour, IPunObservable
 
     bool isMaster = false;
 
-    float value = 0;
+    float axisValue = 0;
 
     float x = 0, y = 0, z = 0;
     float tempVal;
     bool tempValbool;
 
     #region variables
-    string name = "Test";
+    string axisName = "Test";
 
     float px = 0;
     float py = 0;
@@ -139,7 +139,6 @@ public class PlayerNetworkController : Photon.MonoBehaviour, IPunObservable
 
             }
 
-            isMaster = false;
             isMaster = (bool)stream.ReceiveNext();
             if (isMaster)
             {
@@ -186,10 +185,10 @@ public class PlayerNetworkController : Photon.MonoBehaviour, IPunObservable
         int totalAxisCount = (int)stream.ReceiveNext();
         for (int i = 0; i < totalAxisCount; i++)
         {
-            name = (string)stream.ReceiveNext();
-            value = (float)stream.ReceiveNext();
+            axisName = (string)stream.ReceiveNext();
+            axisValue = (float)stream.ReceiveNext();
 
-            inputController.SetAxis(name, value);
+            inputController.SetAxis(axisName, axisValue);
         }
     }
 }

@@ -76,11 +76,11 @@ public class RpgController : MonoBehaviour
         for(int i=0;i<10;i++)
         {
             yield return new WaitForEndOfFrame();
-            Vector3 temp= collider.size;
-            temp.x=temp.x+1f;
-            temp.y=temp.y+1f;
-            temp.z=temp.z+1f;
-            collider.size = temp;
+            Vector3 size= collider.size;
+            size.x=size.x+1f;
+            size.y=size.y+1f;
+            size.z=size.z+1f;
+            collider.size = size;
 
         }
     }

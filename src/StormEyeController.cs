@@ -12,9 +12,9 @@ public class StormEyeController : MonoBehaviour {
 	public float maxValueForRandom = 30;
 	// Use this for initialization
 	void Start () {
-		float xVal = Random.Range (-1 * maxValueForRandom, maxValueForRandom);
-		float zVal = Random.Range (-1 * maxValueForRandom, maxValueForRandom);
-		changeArea.centrePoint.localPosition = new Vector3 (zVal, changeArea.centrePoint.localPosition.y, xVal);
+		float zOffset = Random.Range (-1 * maxValueForRandom, maxValueForRandom);
+		float xOffset = Random.Range (-1 * maxValueForRandom, maxValueForRandom);
+		changeArea.centrePoint.localPosition = new Vector3 (xOffset, changeArea.centrePoint.localPosition.y, zOffset);
 		StartCoroutine (controller ());
 	}
 	IEnumerator controller(){

@@ -26,20 +26,20 @@ public class WeaponSpawnController : MonoBehaviour {
 	}
 	public void randomize(){
 		int positions = (int)((percentPointsToCover / 100.0f) * points.Length);
-		List<int> numbers = new List<int> ();
+		List<int> pointIndices = new List<int> ();
 		int count = 0;
-		int random = 0;
-		int weaponRandom = 0;
+		int pointIndex = 0;
+		int weaponIndex = 0;
 		while (count < positions) {
-			random = Random.Range (0, points.Length);
-			if (!numbers.Contains (random)) {
+			pointIndex = Random.Range (0, points.Length);
+			if (!pointIndices.Contains (pointIndex)) {
 				count++;
-				numbers.Add (random);
+				pointIndices.Add (pointIndex);
 			}
 		}
-		for (int i = 0; i < numbers.Count; i++) {
-			weaponRandom = Random.Range (0, weapons.Length);
-			weaponPairs.Add (new WeaponAndPlacePair (weaponRandom, numbers [i]));
+		for (int i = 0; i < pointIndices.Count; i++) {
+			weaponIndex = Random.Range (0, weapons.Length);
+			weaponPairs.Add (new WeaponAndPlacePair (weaponIndex, pointIndices [i]));
 		}
 	}
 	public List<WeaponAndPlacePair> getWeaponPairs(){
