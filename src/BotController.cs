@@ -82,7 +82,7 @@ public class BotController : MonoBehaviour
                 pos = spawnPoint.position;
             }
             else {
-                pos = botIDTargetPair[i].botTrans;
+                pos = botIDTargetPair[i].botPosition;
             }
 
 
@@ -197,11 +197,11 @@ public class BotController : MonoBehaviour
     /// <summary>
     /// True only for a non-null object with a Stats component whose health is above zero.
     /// </summary>
-    bool hasSomeHealth(GameObject obj)
+    bool hasSomeHealth(GameObject target)
     {
-        if (obj != null)
+        if (target != null)
         {
-            MLSpace.Stats stat = obj.GetComponent<MLSpace.Stats>();
+            MLSpace.Stats stat = target.GetComponent<MLSpace.Stats>();
             if (stat)
             {
                 if (stat.health > 0)
@@ -248,11 +248,11 @@ public class BotController : MonoBehaviour
 public class BotIDtargetIDPair
 {
     public int targetPhotonId;
-    public Vector3 botTrans;
+    public Vector3 botPosition;
 
-    public BotIDtargetIDPair(int targetID,Vector3 trans)
+    public BotIDtargetIDPair(int targetID,Vector3 position)
     {
         targetPhotonId = targetID;
-        botTrans = trans;
+        botPosition = position;
     }
 }

@@ -20,9 +20,9 @@ public class FireController : MonoBehaviour
 	{
 		firingSound.Play();
 		Vector3 origin = transform.position;
-		float left = range;
+		float remainingRange = range;
 		RaycastHit hit;
-		while (Physics.Raycast(origin, transform.forward, out hit, left))
+		while (Physics.Raycast(origin, transform.forward, out hit, remainingRange))
 		{
 			if (player == null || hit.collider.transform.IsChildOf(player.transform) == false)
 			{
@@ -33,7 +33,7 @@ public class FireController : MonoBehaviour
 				return;
 			}
 			// The shooter's own collider: go on from just past it.
-			left -= hit.distance + 0.01f;
+			remainingRange -= hit.distance + 0.01f;
 			origin = hit.point + transform.forward * 0.01f;
 		}
 	}

@@ -6,7 +6,7 @@ public class InventoryButtonData : MonoBehaviour {
 	public Text healthText;
 	public Sprite defaultImage;
 	private WeaponInfo.weaponCategory category;
-	private WeaponInfo.weaponName name;
+	private WeaponInfo.weaponName selectedWeapon;
 	private Sprite weaponSprite;
 	private float healthVal;
 	public Image image;
@@ -16,21 +16,21 @@ public class InventoryButtonData : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		name = WeaponInfo.weaponName.Temp;
+		selectedWeapon = WeaponInfo.weaponName.Temp;
 	}
 	public void onWeaponSelected(WeaponInfo.weaponCategory weaponCategory, WeaponInfo.weaponName weaponName,Sprite sprite){
 		category = weaponCategory;
-		name = weaponName;
+		selectedWeapon = weaponName;
 		weaponSprite = sprite;
 		image.sprite = weaponSprite;
 	}
 
-	public void setHealth(float val){
-		healthVal = val;
+	public void setHealth(float health){
+		healthVal = health;
 	}
 	private void healthIsUsed(){
 		category = WeaponInfo.weaponCategory.Gun;
-		name = WeaponInfo.weaponName.Temp;
+		selectedWeapon = WeaponInfo.weaponName.Temp;
 		weaponSprite = null;
 		image.sprite = defaultImage;
 
@@ -39,7 +39,7 @@ public class InventoryButtonData : MonoBehaviour {
 		return weaponSprite == null;
 	}
 	public WeaponInfo.weaponName getName(){
-		return name;
+		return selectedWeapon;
 	}
 	public void unHighlight(){
 		highlightSprite.SetActive (false);
@@ -52,7 +52,7 @@ public class InventoryButtonData : MonoBehaviour {
 			return;
 		}
 		if (category == WeaponInfo.weaponCategory.Gun) {
-			inventoryController.onWeaponSelected (category, name);
+			inventoryController.onWeaponSelected (category, selectedWeapon);
 			highlight ();
 		} else if (category == WeaponInfo.weaponCategory.Health) {
 			if (inventoryController.getPlayerHealth() != 100) {

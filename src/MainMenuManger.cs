@@ -38,18 +38,18 @@ public class MainMenuManger : MonoBehaviour
         GameConstants.currentBattleCount += 1;
         NORRELIATapdaqHandler.Instance.RequestLevelEndAd(GameConstants.currentBattleCount);
         Admanager.Instance.loadAd ();
-        Canvas can = FindObjectOfType<Canvas> ();
-        Debug.Log("jalralin2-------------:"+ can);
-        if (can)
+        Canvas canvas = FindObjectOfType<Canvas> ();
+        Debug.Log("jalralin2-------------:"+ canvas);
+        if (canvas)
         {
-            CanvasScaler cas = can.transform.GetComponent<CanvasScaler>();
-            Debug.Log("jalralin2-------------:" + cas);
-            if (cas)
+            CanvasScaler scaler = canvas.transform.GetComponent<CanvasScaler>();
+            Debug.Log("jalralin2-------------:" + scaler);
+            if (scaler)
             {
                 // Matching height fully (1) keeps the UI scaled to screen height whatever the
                 // aspect ratio.
-                cas.screenMatchMode = CanvasScaler.ScreenMatchMode.MatchWidthOrHeight;
-                cas.matchWidthOrHeight = 1;
+                scaler.screenMatchMode = CanvasScaler.ScreenMatchMode.MatchWidthOrHeight;
+                scaler.matchWidthOrHeight = 1;
             }
         }
     }

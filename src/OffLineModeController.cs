@@ -21,7 +21,7 @@ public class OffLineModeController : MonoBehaviour
 	public Text enemyCount;
 	public Text killCount;
 
-	private bool flag = true;
+	private bool isUpdating = true;
 
 	/// <summary>
 	/// Waits two seconds before starting offline mode so the player and enemies exist first; the
@@ -63,7 +63,7 @@ public class OffLineModeController : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 
 		// Checks once per second, so the HUD lags behind kills by up to a second.
-		while (flag) {
+		while (isUpdating) {
 
 			yield return new WaitForSeconds (1f);
 
@@ -86,7 +86,7 @@ public class OffLineModeController : MonoBehaviour
 				mainControl.GameComplete ();
 
                 // Stops the loop so GameComplete is called only once.
-                flag = false;
+                isUpdating = false;
 
 			} 
 

@@ -60,20 +60,20 @@ public class RaycasrController : MonoBehaviour
 
     }
 
-    public void CrossHairScale(float dis)
+    public void CrossHairScale(float distance)
     {
-        Vector3 sc = crossHair.transform.localScale;
+        Vector3 scale = crossHair.transform.localScale;
 
-        if (dis > 20)
-            dis = dis / 10f;
+        if (distance > 20)
+            distance = distance / 10f;
         else
-            dis = 2;
+            distance = 2;
 
-        sc.x = dis;
-        sc.y = dis;
-        sc.z = dis;
+        scale.x = distance;
+        scale.y = distance;
+        scale.z = distance;
 
-        crossHair.transform.localScale = sc;
+        crossHair.transform.localScale = scale;
     }
 
 }

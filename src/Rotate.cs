@@ -11,14 +11,14 @@ public class Rotate : MonoBehaviour
     public float speed = 100f;
 
     float AnimationScale = 1.3f;
-    float AnimationSpeed = .5f;
+    float AnimationDuration = .5f;
 
     // Use this for initialization
     void Start()
     {
         if(isFirstAidBag)
         {
-            LeanTween.scale(gameObject, gameObject.transform.localScale * AnimationScale, AnimationSpeed).setLoopPingPong();
+            LeanTween.scale(gameObject, gameObject.transform.localScale * AnimationScale, AnimationDuration).setLoopPingPong();
         }
         
     }

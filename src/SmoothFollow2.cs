@@ -158,24 +158,24 @@ public class SmoothFollow2 : MLSpace.BaseCamera
         // Keeps RotationY within -180..180 before it is added to the yaw.
         resetY();
 
-        float wantedRotationAngle = target.eulerAngles.x;
+        float wantedAngleX = target.eulerAngles.x;
 
-        float wantedRotationAngle2 = target.eulerAngles.y;
+        float wantedAngleY = target.eulerAngles.y;
 
         float wantedHeight = target.position.y + height;
 
-        float currentRotationAngle = transform.eulerAngles.x;
+        float currentAngleX = transform.eulerAngles.x;
 
-        float currentRotationAngle2 = transform.eulerAngles.y;
+        float currentAngleY = transform.eulerAngles.y;
 
         float currentHeight = transform.position.y;
 
         if (!Free)
         {
 
-            currentRotationAngle2 = Mathf.LerpAngle(currentRotationAngle2, wantedRotationAngle2 + RotationY, 2.0f * Time.deltaTime);
+            currentAngleY = Mathf.LerpAngle(currentAngleY, wantedAngleY + RotationY, 2.0f * Time.deltaTime);
 
-            currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle + RotationX, 5.0f * Time.deltaTime);
+            currentAngleX = Mathf.LerpAngle(currentAngleX, wantedAngleX + RotationX, 5.0f * Time.deltaTime);
         }
 
         if (!Free)
@@ -187,15 +187,7 @@ public class SmoothFollow2 : MLSpace.BaseCamera
 
 
 
-        Quaternion currentRotation;
-
-
-
-
-        currentRotation = new Quaternion();
-
-
-        currentRotation = Quaternion.Euler(currentRotationAngle, currentRotationAngle2, 0);
+        Quaternion currentRotation = Quaternion.Euler(currentAngleX, currentAngleY, 0);
         if (!Free)
         {
             transform.position = target.position;
